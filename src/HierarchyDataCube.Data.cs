@@ -1,0 +1,8 @@
+using ScanNTagApplication.Forms;
+
+namespace ScanNTagApplication
+{
+    public partial class HierarchyDataCube
+    {
+    }
+}

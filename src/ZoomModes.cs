@@ -1,0 +1,10 @@
+namespace ScanNTagApplication
+{
+    public enum ZoomModes
+    {
+        FitWidth,
+        FitHeight,
+        FitBest,
+        OriginalZoom
+    }
+}
