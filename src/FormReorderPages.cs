@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Document;
 using Atalasoft.Imaging.WinControls;
-using Atalasoft.Imaging.ImageProcessing.Color;
 using System.Drawing.Printing;
 namespace ScanNTagApplication
 {

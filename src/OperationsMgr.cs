@@ -8,7 +8,6 @@ using System.Xml.Schema;
 using Microsoft.Win32;
 
 
-using Atalasoft.dotImage.WinControls;
 
 namespace ScanNTagApplication
 {

@@ -4,7 +4,6 @@ using System.Xml;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Atalasoft.dotImage.Pdf;
 
 namespace ScanNTagApplication
 {

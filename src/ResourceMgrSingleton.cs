@@ -1,7 +1,17 @@
+using System.Resources;
+
 namespace ScanNTagApplication
 {
-    internal static class ResourceMgrSingleton
+    internal class ResourceMgrSingleton
     {
+        private static ResourceMgrSingleton instance;
+        private ResourceManager manager;
+
+        private ResourceMgrSingleton()
+        {
+            manager = new ResourceManager("ScanNTagApplication.Resources.strings", this.GetType().Assembly);
+        }
+
         /// <summary>
         /// Returns the string for the current UI culture.
         /// </summary>
@@ -10,19 +20,34 @@ namespace ScanNTagApplication
             return Instance.GetString(name);
         }
 
-        public static System.Resources.ResourceManager Instance
+        public static ResourceMgrSingleton Instance
         {
             get
             {
                 // Created on first use and then reused for all later lookups.
-                if (rm == null)
-                    rm = new System.Resources.ResourceManager("ScanNTagApplication.Resources.strings", typeof(ResourceMgrSingleton).Assembly);
-
-                return rm;
-
-             }
+                if (instance == null)
+                {
+                    instance = new ResourceMgrSingleton();
+                }
+                return instance;
+            }
         }
 
-        private static System.Resources.ResourceManager rm = null;
+        public ResourceManager Manager
+        {
+            get { return manager; }
+        }
+        public string GetString(string name)
+        {
+            try
+            {
+                string echoString = manager.GetString(name);
+                return echoString;
+            }
+            catch 
+            {
+                return "$" + name + "$";
+            }
+        }
     }
 }

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using Atalasoft.Twain;
 using Atalasoft.Imaging;
-using Atalasoft.Imaging.ImageProcessing.Color;
 using Atalasoft.Imaging.Codec.Pdf;
 using Atalasoft.Imaging.Codec.Tiff;
 using Atalasoft.Imaging.Codec;

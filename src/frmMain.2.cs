@@ -7,22 +7,15 @@ using System.Windows.Forms;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.WinControls;
 
-using ScanNTag;
-using ScanNTag.OperationsMgr;
 using System.Management;
 using System.Xml.Serialization;
 
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Color;
-using Atalasoft.Imaging.ImageProcessing.Document;
-using Atalasoft.Imaging.ImageProcessing.Effects;
-using Atalasoft.Imaging.ImageProcessing.Adjustments;
 using Atalasoft.Imaging.WinControls;
 using Atalasoft.Imaging.Codec;
 
 
-using TWAIN;
 
 namespace ScanNTagApplication
 {

@@ -9,10 +9,7 @@ using System.ComponentModel;
 using System.Threading;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.WinControls;
-using Atalasoft.Imaging.ImageProcessing.Correction;
-using Atalasoft.Imaging.ImageProcessing.Document;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Channels;
 using CustomComponents;
 using ScanNTagApplication.Forms;
 

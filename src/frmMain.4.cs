@@ -13,18 +13,10 @@ namespace ScanNTagApplication {
     using System.Web.Mail;
     using System.Windows.Forms;
     using System.Xml.XPath;
-    using ScanNTagApplication.XmlManager;
-    using JaldaRo;
-    using Atalasoft.DotTwain;
-    using Atalasoft.DotTwain.Interop;
     using Atalasoft.Imaging;
     using Atalasoft.Imaging.Codec;
     using Atalasoft.Imaging.Codec.Pdf;
     using Atalasoft.Imaging.ImageProcessing;
-    using Atalasoft.Imaging.ImageProcessing.Document;
-    using Atalasoft.Imaging.ImageProcessing.Channels;
-    using Atalasoft.Imaging.ImageProcessing.Color;
-    using Atalasoft.Imaging.ImageProcessing.Transform;
     using Atalasoft.Imaging.WinControls;
     using System.Text;
     using Microsoft.VisualBasic;
@@ -763,7 +755,7 @@ namespace ScanNTagApplication {
             if (this.lstvResults.SelectedItems.Count == 0)
                 return;
             this.OpenPackage((this.lstvResults.SelectedItems[0].Tag as PackageMetaData).ID);
-            this.BrowsingPackages = true;
+            BrowsingPackages = true;
             this.ShowOrHideNextPrevButtons();
             this.tabMain.SelectedIndex = 0;
             this.workspaceViewer1.Focus();
@@ -902,7 +894,7 @@ namespace ScanNTagApplication {
 
         private void ShowOrHideNextPrevButtons()
         {
-            if (this.BrowsingPackages && lstvResults.Items.Count>1)
+            if (BrowsingPackages && lstvResults.Items.Count>1)
                 pnlNextPrevButtons.Visible = true;
             else
                 pnlNextPrevButtons.Visible = false;

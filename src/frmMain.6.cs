@@ -17,10 +17,7 @@ using Atalasoft.Imaging.Codec.Tiff;
 using Atalasoft.Imaging.Codec.Pdf;
 
 using CustomComponents;
-using AtalaComFree;
 using TagsRenderer;
-using ScanNTagLoader;
-using Localizer;
 using CustomProfRenderer;
 using Atalasoft.Imaging.Codec;
 using System.Web;

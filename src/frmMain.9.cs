@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.Codec.Pdf;
-using Atalasoft.Imaging.ImageProcessing.Document;
-using Atalasoft.Imaging.ImageProcessing.Effects;
 using Atalasoft.Imaging.ImageProcessing;
 using Atalasoft.Imaging.WinControls;
 
@@ -52,7 +50,7 @@ namespace ScanNTagApplication
 
                 if (isCut)
                 {                  
-                    int fileMD = frmReorderPages.GetDisplayedFileMD();                    
+                    FileMetaData fileMD = frmReorderPages.GetDisplayedFileMD();                    
                     int packageIndex = DeletePages(fileMD, pageIndices);
 
                     // The reorder form is updated before the main display so both reflect the same
@@ -133,9 +131,9 @@ namespace ScanNTagApplication
 
             if (isCut)
             {
-                var confirmMessage = new frmDSAMessageBoxDir.DSAMessageBox();
+                var confirmMessage = new ScanNTagApplication.Forms.frmDSAMessageBoxDir.DSAMessageBox();
 
-                if (confirmMessage.ShowDialog(frmDSAMessageBoxDir.DSATypes.QUESTION, MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+                if (confirmMessage.ShowDialog(ScanNTagApplication.Forms.frmDSAMessageBoxDir.DSATypes.QUESTION, MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                 {
                     return;
                 }

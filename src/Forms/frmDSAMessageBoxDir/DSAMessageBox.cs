@@ -4,8 +4,24 @@ using System.Windows.Forms;
 
 namespace ScanNTagApplication.Forms.frmDSAMessageBoxDir
 {
+    /// <summary>
+    /// Message IDs by kind: QUESTION is the confirmation before cutting files (CutFilesWarning).
+    /// </summary>
+    enum DSATypes
+    {
+        QUESTION = 2
+    }
+
     class DSAMessageBox
     {
+        /// <summary>
+        /// Message ID of the warning before cutting pages (CutWarning).
+        /// </summary>
+        public int CutPages
+        {
+            get { return 1; }
+        }
+
         private Dictionary<int, string> messagesDictionary;
         private frmDSAMessageBox DSAMessageBoxForm;
 
@@ -40,6 +56,11 @@ namespace ScanNTagApplication.Forms.frmDSAMessageBoxDir
             }
             else
                 return DialogResult.OK;
+        }
+
+        public DialogResult ShowDialog(DSATypes type, MessageBoxButtons buttons)
+        {
+            return ShowDialog((int)type, buttons);
         }
     }
 }
