@@ -580,7 +580,8 @@ namespace ScanNTagApplication
                 xmlOut.WriteAttributeString("text", filter);
                 xmlOut.WriteEndElement();
             }
-            xmlOut.WriteEndElement();
+            // Written in full even when empty: Configuration.Load reads its end tag.
+            xmlOut.WriteFullEndElement();
 
             return true;
         }

@@ -222,9 +222,9 @@ namespace ScanNTagApplication
 		{
 			// MyDocumentsPath is a field initializer, so it is already set when the constructor
 			// calls this.
-			string path = MyDocumentsPath + @"\42Tags";
+			string path = MyDocumentsPath + @"\dravaVex";
 
-			string xmlPath = ExePath + @"\42Tags.xml";
+			string xmlPath = ExePath + @"\dravaVex.xml";
 			if( !System.IO.File.Exists( xmlPath ) )
 				return path; // Default path
 
