@@ -700,13 +700,13 @@ namespace ScanNTagApplication
             else
             {
                 // No files test all other packages
-                // check all packages if they have metadata that matches these items
+                // check all packages that are not deleted if they have metadata that matches these items
                 i = 0;
                 while (i < Packages.PackagesList.Count)
                 {
                     PackageMetaData package = Packages.PackagesList[i];
 
-                    if (IsPackageSatisfyConstraints(package, query.DateFilter, tags, packages, complexItems))
+                    if (package.activeRecord && IsPackageSatisfyConstraints(package, query.DateFilter, tags, packages, complexItems))
                         this.searchResultList.Add(i);
 
                     i++;

@@ -116,8 +116,8 @@ namespace ScanNTagApplication
                 if (deltaFiles < 0)
                     throw new Exception("PackagesFreq.Invalid state! deltaFiles is negative!");
                 maxContIndex[packagesFreqArrayIndex] = existingPackage.contIndex;
-                // The delta is then added again below, so for example 5 files are counted as 10.
-                numberOfFiles[packagesFreqArrayIndex] = (ushort)deltaFiles;
+                // The delta is added below.
+                numberOfFiles[packagesFreqArrayIndex] = 0;
             }
 
             // Checked before the ushort cast, which would otherwise wrap a negative total to a

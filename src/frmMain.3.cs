@@ -988,7 +988,7 @@ namespace ScanNTagApplication
                 if (scanTabState == Constants.ScanTabState.NewPackage)
                 {
                     // if package name remained with default value in txt. update while saving                    
-                    if (Utilities.SlowRegExpIsMatch(@"Package\d+", txtPackageName.Text))
+                    if (Utilities.SlowRegExpIsMatch(GRN("DefaultPackageName") + @"\d+", txtPackageName.Text))
                         txtPackageName.Text = lstvFiles.Items[1].Text;
 
                     SaveNewPackage();

@@ -211,7 +211,7 @@ namespace ScanNTagApplication
 						displayedImageInfo.displayedPage += addedPages;
 						displayedImageInfo.pagesCount += addedPages;
 						// update zoom factors
-						for (int i = displayedImageInfo.displayedPage; i < displayedImageInfo.displayedPage + addedPages; i++)
+						for (int i = displayedImageInfo.displayedPage - addedPages + 1; i <= displayedImageInfo.displayedPage; i++)
 						{
 							UpdatePageZoom(lstvFiles.SelectedItems[0].Tag as FileMetaData, i, ZoomModes.FitBest, false);
 						}

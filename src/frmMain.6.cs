@@ -244,6 +244,7 @@ public partial class frmMain : Form
         deutschGermanToolStripMenuItem.Checked = OperationsMgrSingleton.Instance.Configuration.StartupCulture == "de";
         francaisFrenchToolStripMenuItem.Checked = OperationsMgrSingleton.Instance.Configuration.StartupCulture == "fr";
         espanolEspanolToolStripMenuItem.Checked = OperationsMgrSingleton.Instance.Configuration.StartupCulture == "es";
+        hebrewToolStripMenuItem.Checked = OperationsMgrSingleton.Instance.Configuration.StartupCulture == "he";
     }
     private void ResolutionAdjustments()
     {

@@ -504,6 +504,7 @@ namespace ScanNTagApplication
 
         private void butSearch_Click(object sender, EventArgs e)
         {
+            butFilter_Click(sender, e, true);
         }
 
         #region "Split To Packages Menu Items"
@@ -679,7 +680,7 @@ namespace ScanNTagApplication
             String winex = ConstantsSignleton.Instance.WindowsPath + "\\explorer.exe";
             // Passing "/select" makes Explorer open the containing folder with the file
             // highlighted.
-            ProcessStartInfo procInfo = new ProcessStartInfo(winex, param + ",/select");
+            ProcessStartInfo procInfo = new ProcessStartInfo(winex, "/select,\"" + param + "\"");
             Process.Start(procInfo);
         }
         #region "Zoom Events"
@@ -841,8 +842,7 @@ namespace ScanNTagApplication
             // the paste without attaching anything.
             int val = ms.ReadByte();
             if (val != 2 && val != 5) return;
-            // Only the value 2 counts as a move; the flag is computed here but the attach call
-            // below is given false either way.
+            // Only the value 2 counts as a move: the originals are then deleted after attaching.
             bool move = (val == 2);
 
             string[] result = null;
@@ -853,7 +853,7 @@ namespace ScanNTagApplication
                 // for the final selection.
                 ignorelstvFiles_SelectedIndexChanged = true;
 
-                result = AttachFilesArray(dropped, false);
+                result = AttachFilesArray(dropped, move);
                 lstvFiles.SelectedItems.Clear();
                 lstvFiles.MultiSelect = true;
 

@@ -478,9 +478,13 @@ namespace ScanNTagApplication
             int pageIdx = args.ImageIndex;
 
             // For a CurrentPage range the displayed page is printed whatever index the print
-            // document asks for.
+            // document asks for; a From/To range counts from its first page.
             if (printDialog1.PrinterSettings.PrintRange == PrintRange.CurrentPage)
                 pageIdx = displayedImageInfo.displayedPage;
+            else if (printDialog1.PrinterSettings.PrintRange == PrintRange.SomePages)
+                pageIdx += printDialog1.PrinterSettings.FromPage - 1;
+            int lastPageIdx = printDialog1.PrinterSettings.PrintRange == PrintRange.SomePages ?
+                printDialog1.PrinterSettings.ToPage - 1 : displayedImageInfo.pagesCount - 1;
 
             try
             {
@@ -504,7 +508,7 @@ namespace ScanNTagApplication
                     fileStream.Close();
             }
 
-            (args as PrintPageEventArgs).HasMorePages = pageIdx < (displayedImageInfo.pagesCount - 1) &&
+            (args as PrintPageEventArgs).HasMorePages = pageIdx < lastPageIdx &&
                 (printDialog1.PrinterSettings.PrintRange != PrintRange.CurrentPage);
         }
 
