@@ -41,6 +41,7 @@ namespace Atalasoft.Imaging
         {
             bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             this.pixelFormat = pixelFormat;
+            bitmap.SetResolution(96, 96);
             using (Graphics g = Graphics.FromImage(bitmap))
                 g.Clear(Color.White);
         }
@@ -53,13 +54,26 @@ namespace Atalasoft.Imaging
 
         private void Load(Stream stream, int frame)
         {
-            using (Image source = Image.FromStream(stream))
+            if (new TiffDecoder().IsValidFormat(stream))
+            {
+                bitmap = TiffCodec.ReadPage(stream, frame, out pixelFormat);
+                return;
+            }
+            Image image;
+            try
+            {
+                image = Image.FromStream(stream);
+            }
+            catch (ArgumentException e)
+            {
+                throw new ImageReadException("The stream holds no readable image.", e);
+            }
+            using (Image source = image)
             {
                 if (frame > 0)
                     source.SelectActiveFrame(FrameDimension.Page, frame);
                 pixelFormat = FormatOf(source.PixelFormat);
                 bitmap = Copy(source);
-                bitmap.SetResolution(source.HorizontalResolution, source.VerticalResolution);
             }
         }
 
@@ -83,14 +97,17 @@ namespace Atalasoft.Imaging
                 g.Clear(Color.White);
                 g.DrawImage(source, 0, 0, source.Width, source.Height);
             }
+            // A bitmap made in memory under libgdiplus has no resolution.
+            if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+                copy.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+            else
+                copy.SetResolution(96, 96);
             return copy;
         }
 
         public static AtalaImage FromBitmap(Bitmap bitmap)
         {
-            Bitmap copy = Copy(bitmap);
-            copy.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
-            return new AtalaImage(copy, FormatOf(bitmap.PixelFormat));
+            return new AtalaImage(Copy(bitmap), FormatOf(bitmap.PixelFormat));
         }
 
         public int Width { get { return bitmap.Width; } }
@@ -153,7 +170,7 @@ namespace Atalasoft.Imaging
                     for (int x = 0; x < data.Width; x++)
                     {
                         int i = y * data.Stride + x * 3;
-                        int grey = (pixels[i] * 114 + pixels[i + 1] * 587 + pixels[i + 2] * 299) / 1000;
+                        int grey = Grey(pixels, i);
                         if (format == PixelFormat.Pixel1bppIndexed)
                             grey = grey < 128 ? 0 : 255;
                         pixels[i] = pixels[i + 1] = pixels[i + 2] = (byte)grey;
@@ -163,6 +180,12 @@ namespace Atalasoft.Imaging
                 result.UnlockBits(data);
             }
             return new AtalaImage(result, format);
+        }
+
+        /// <summary>The grey level of the 24-bit pixel (blue, green, red) at index i.</summary>
+        internal static byte Grey(byte[] pixels, int i)
+        {
+            return (byte)((pixels[i] * 114 + pixels[i + 1] * 587 + pixels[i + 2] * 299) / 1000);
         }
 
         public void Save(string fileName, ImageEncoder encoder, object progress)
