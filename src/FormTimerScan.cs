@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace ScanNTagApplication
@@ -55,9 +54,8 @@ namespace ScanNTagApplication
         {
             timerScan.Enabled = false;
             ScanSettings settings = OperationsMgrSingleton.Instance.Configuration.ScanSettings;
-            // frmMain.NewPackage is private, so it is reached by reflection.
             if (settings.eachPageNewPackage)
-                typeof(frmMain).GetMethod("NewPackage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mainFrm, null);
+                mainFrm.NewPackage();
             bool scanned = mainFrm.ScanPage(this, e);
             if (scanned)
                 scannedPages++;

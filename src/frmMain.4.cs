@@ -704,7 +704,7 @@ namespace ScanNTagApplication {
 			return retVal;
 		}
 
-        private void NewPackage()
+        internal void NewPackage()
         {
             this.scanTabState = Constants.ScanTabState.NewPackage;
             
