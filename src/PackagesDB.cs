@@ -41,6 +41,14 @@ namespace ScanNTagApplication
             return res;
         }
 
+        /// <summary>
+        /// Full path of the package's first file, as stored in the data folder.
+        /// </summary>
+        public string DLfilePath
+        {
+            get { return GetPath() + "\\" + GetExtendedFileName(OperationsMgrSingleton.Instance.Packages.FilesList[files[0]]); }
+        }
+
         public void RemoveFile(int fileIndex )
         {
             // BinarySearch requires files to stay sorted in ascending order. A missing index
