@@ -726,6 +726,28 @@ namespace ScanNTagApplication
 
         private void lstvFiles_ItemDrag(object sender, ItemDragEventArgs e)
         {
+            // The files go to the shell as virtual files; TIFFs become PDFs when the target asks.
+            List<DataObjectEx.SelectedItem> items = new List<DataObjectEx.SelectedItem>();
+            foreach (ListViewItem item in lstvFiles.SelectedItems)
+            {
+                FileMetaData fileMD = item.Tag as FileMetaData;
+                if (fileMD == null) continue;
+                PackageMetaData pkg = OperationsMgrSingleton.Instance.Packages.PackagesList[fileMD.packageIndex];
+                DataObjectEx.SelectedItem si = new DataObjectEx.SelectedItem();
+                si.SourceFileName = pkg.GetPath() + "\\" + pkg.GetExtendedFileName(fileMD);
+                si.FileName = fileMD.name;
+                si.WriteTime = File.GetLastWriteTime(si.SourceFileName);
+                si.FileSize = new FileInfo(si.SourceFileName).Length;
+                si.PreProcessSelectedItem = PreProcessSelectedItemOnFileCopy;
+                si.PostProcessSelectedItem = PostProcessSelectedItemOnFileCopy;
+                items.Add(si);
+            }
+            if (items.Count == 0) return;
+            DataObjectEx data = new DataObjectEx(items.ToArray());
+            data.SetData("FileGroupDescriptorW", null);
+            data.SetData("FileContents", null);
+            lstvFiles.DoDragDrop(data, DragDropEffects.Copy);
+            data.PostProcess();
         }
 
 
