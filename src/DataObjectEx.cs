@@ -182,10 +182,10 @@ namespace ScanNTagApplication
 
             for (int i = 0; i < SelectedItems.Length; i++)
             {
-                SelectedItem selectedItem = SelectedItems[ i ];
                 // Every item must have PreProcessSelectedItem set, since it is called without a
-                // null check.
-                selectedItem.PreProcessSelectedItem( ref SelectedItems[ i ] );
+                // null check. The descriptor is taken from the item as the callback left it.
+                SelectedItems[ i ].PreProcessSelectedItem( ref SelectedItems[ i ] );
+                SelectedItem selectedItem = SelectedItems[ i ];
                                 				
                 fileDescriptor.cFileName = selectedItem.FileName;
 
