@@ -1253,8 +1253,8 @@ namespace ScanNTagApplication
             // 
             // butScan
             // 
-            resources.ApplyResources(this.butScan, "butScan");
             this.butScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.butScan, "butScan");
             this.butScan.Name = "butScan";
             this.butScan.Click += new System.EventHandler(this.butScan_Click);
             // 
@@ -1765,16 +1765,16 @@ namespace ScanNTagApplication
             // butNextThumb
             // 
             this.butNextThumb.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            resources.ApplyResources(this.butNextThumb, "butNextThumb");
             this.butNextThumb.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.butNextThumb, "butNextThumb");
             this.butNextThumb.Name = "butNextThumb";
             this.butNextThumb.Click += new System.EventHandler(this.butNextThumb_Click);
             // 
             // butPrevThumb
             // 
             this.butPrevThumb.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            resources.ApplyResources(this.butPrevThumb, "butPrevThumb");
             this.butPrevThumb.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.butPrevThumb, "butPrevThumb");
             this.butPrevThumb.Name = "butPrevThumb";
             this.butPrevThumb.Click += new System.EventHandler(this.butPrevThumb_Click);
             // 
