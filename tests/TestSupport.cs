@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ScanNTagApplication.Tests
+{
+    /// <summary>
+    /// A data root of the tests' own in a temp folder, the program's objects loaded over it, and
+    /// the program's forms run on a thread of their own.
+    /// </summary>
+    static class TestSupport
+    {
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "dravaVexTests" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+        public static string ConfigurationPath { get { return Path.Combine(Root, "Configuration"); } }
+
+        /// <summary>
+        /// Lays the shipped first-run set into an empty data root and initialises the program over
+        /// it. Unless asShipped, the set is the one of a later start (no first run, no help boxes,
+        /// no update check, no settings before a scan).
+        /// </summary>
+        public static void FreshData(bool asShipped = false)
+        {
+            if (Directory.Exists(Root))
+                Directory.Delete(Root, true);
+            CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FirstRunData"), Root);
+            if (!asShipped)
+            {
+                string path = Path.Combine(ConfigurationPath, "Configuration.xml");
+                string xml = File.ReadAllText(path)
+                    .Replace("firstRun=\"True\"", "firstRun=\"False\" appVersion=\"" + Application.ProductVersion + "\"")
+                    .Replace("showOnNextScan=\"True\"", "showOnNextScan=\"False\"")
+                    .Replace("</Search>", "</Search><FirstUseHelp disableAllFirstUseHelp=\"True\" /><Updates autoCheckForUpdates=\"False\" lastCheckForUpdates=\"01/01/2010\" />");
+                File.WriteAllText(path, xml);
+            }
+            Initialize();
+        }
+
+        /// <summary>Loads the data root again into a new OperationsMgr, as a new start does.</summary>
+        public static void Initialize()
+        {
+            typeof(OperationsMgrSingleton).GetField("_OperationsMgr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ConstantsSignleton.Instance.DataAndConfigurationRoot = Root;
+            ConstantsSignleton.Instance.SetDataAndConfigurationPaths();
+            Utilities.EnsureEmptyTempDirectories();
+            Assert.True(OperationsMgrSingleton.Instance.Initialize());
+        }
+
+        public static void CopyFolder(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+            foreach (string folder in Directory.GetDirectories(from))
+                CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
+        }
+
+        /// <summary>Runs the body on a thread of its own, as the program's UI thread, and rethrows what it throws.</summary>
+        public static void RunUI(Action body)
+        {
+            Exception failure = null;
+            Thread t = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>A shown main window over the loaded data: Load and Shown have run.</summary>
+        public static frmMain ShowMainForm()
+        {
+            frmMain frm = new frmMain();
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>Calls a method of the program by name, private ones too.</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try
+            {
+                return method.Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>Reads a field of the program by name, private ones too.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            FieldInfo field = null;
+            for (; field == null && type != null; type = type.BaseType)
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return (T)field.GetValue(target);
+        }
+    }
+
+    /// <summary>
+    /// Answers every modal dialog that opens while it lives, as a user would, and keeps the caption
+    /// and texts of each one.
+    /// </summary>
+    sealed class DialogAnswerer : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        private readonly Func<Form, DialogResult> answer;
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+
+        public DialogAnswerer(DialogResult result) : this(f => result) { }
+
+        public DialogAnswerer(Func<Form, DialogResult> answer)
+        {
+            this.answer = answer;
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible)
+                        continue;
+                    Seen.Add(f.Text + ": " + Texts(f));
+                    f.DialogResult = this.answer(f);
+                }
+            };
+            timer.Start();
+        }
+
+        private static string Texts(Control c)
+        {
+            return string.Join(" ", c.Controls.Cast<Control>().Select(x => x.Text + " " + Texts(x)).Where(s => s.Trim().Length > 0));
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
