@@ -215,7 +215,7 @@ namespace ScanNTagApplication
             foreach (KeyValuePair<string, string> lang in Utilities.availableNonEnglishTagsLanguages)
                 File.Delete(Tags.TagsLanguageFilePath(lang.Key));
 
-            File.Delete(Tags.TagsLanguageFilePath("En"));
+            File.Delete(Tags.TagsLanguageFilePath("en"));
         } // private static void InitDefaultTagsLanguageIfNeeded()
 
         public InstallationInfo.LicenseTypes GetLicensingType()

@@ -629,7 +629,9 @@ namespace ScanNTagApplication
             {
             }
 
-            // now let the window close down
+            // now let the window close down (Close raises FormClosed, which saves, where
+            // Application.Exit alone does not)
+            Close();
             Application.Exit();
         }
 
