@@ -21,6 +21,13 @@ namespace ScanNTagApplication.Tests
 
         public static string ConfigurationPath { get { return Path.Combine(Root, "Configuration"); } }
 
+        static TestSupport()
+        {
+            // frmMain_Shown writes this override file beside the running program when the data's
+            // appVersion differs; the tests' data root must not outlive them there.
+            File.Delete(Constants.ExePath + "\\dravaVex.xml");
+        }
+
         /// <summary>
         /// Lays the shipped first-run set into an empty data root and initialises the program over
         /// it. Unless asShipped, the set is the one of a later start (no first run, no help boxes,
@@ -78,7 +85,8 @@ namespace ScanNTagApplication.Tests
                 throw new Exception(failure.Message, failure);
         }
 
-        /// <summary>A shown main window over the loaded data: Load and Shown have run.</summary>
+        /// <summary>A shown main window over the loaded data: Load and Shown have run. Not for the
+        /// data as shipped, whose first run writes the override file beside the test host.</summary>
         public static frmMain ShowMainForm()
         {
             frmMain frm = new frmMain();
