@@ -78,10 +78,11 @@ namespace ScanNTagApplication.Tests
                 throw new Exception(failure.Message, failure);
         }
 
-        /// <summary>A shown main window over the loaded data: Load and Shown have run.</summary>
+        /// <summary>A shown main window over the loaded data: Load and Shown have run. Disposing it ends its instance event, as the program's end does.</summary>
         public static frmMain ShowMainForm()
         {
             frmMain frm = new frmMain();
+            frm.Disposed += delegate { Field<EventWaitHandle>(frm, "waitAnotherInstanceEvent").Close(); };
             frm.Show();
             Application.DoEvents();
             return frm;
