@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ScanNTagApplication.Tests
 {
-    public class ScanTests
+    public class ScanTests : IDisposable
     {
         static string Folder { get { return Path.Combine(TestSupport.Root, "Scanner"); } }
 
@@ -34,10 +34,12 @@ namespace ScanNTagApplication.Tests
                     b.Save(Path.Combine(Folder, i + ".png"), ImageFormat.Png);
         }
 
-        internal static void Until(Func<bool> done)
+        /// <summary>File→Scan, as a user picks it; returns when the scan has run.</summary>
+        static void Scan(frmMain frm)
         {
+            TestSupport.Call(frm, "mnuScan_Click", null, EventArgs.Empty);
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
+            while (TestSupport.Field<Timer>(frm, "timerHackScan").Enabled)
             {
                 Assert.True(watch.ElapsedMilliseconds < 30000, "timed out");
                 Application.DoEvents();
@@ -45,16 +47,10 @@ namespace ScanNTagApplication.Tests
             }
         }
 
-        /// <summary>File→Scan, as a user picks it; returns when the scan has run.</summary>
-        static void Scan(frmMain frm)
+        /// <summary>Later tests start without the scanner.</summary>
+        public void Dispose()
         {
-            TestSupport.Call(frm, "mnuScan_Click", null, EventArgs.Empty);
-            Until(() => !TestSupport.Field<Timer>(frm, "timerHackScan").Enabled);
-        }
-
-        internal static string ShownFile(frmMain frm)
-        {
-            return TestSupport.Field<DisplayedImageInfo>(frm, "displayedImageInfo").filePath;
+            PlugScanner(false);
         }
 
         [Fact]
@@ -82,7 +78,8 @@ namespace ScanNTagApplication.Tests
 
                     Scan(frm);
                     Assert.Equal(Constants.ScanTabState.ExistingPackage, TestSupport.Field<Constants.ScanTabState>(frm, "scanTabState"));
-                    string file = ShownFile(frm);
+                    DisplayedImageInfo shown = TestSupport.Field<DisplayedImageInfo>(frm, "displayedImageInfo");
+                    string file = shown.filePath;
                     Assert.EndsWith("_STScanned.tif", file);
                     Assert.Equal(new[] { 1000, 1010, 1020 }, PageFiles.Widths(file));
 
@@ -90,7 +87,6 @@ namespace ScanNTagApplication.Tests
                     Pages(1100, 1110);
                     Scan(frm);
                     Assert.Equal(new[] { 1000, 1010, 1100, 1110, 1020 }, PageFiles.Widths(file));
-                    DisplayedImageInfo shown = TestSupport.Field<DisplayedImageInfo>(frm, "displayedImageInfo");
                     Assert.Equal(3, shown.displayedPage);
                     Assert.Equal(5, shown.pagesCount);
                     FileMetaData fmd = (FileMetaData)TestSupport.Field<ListView>(frm, "lstvFiles").SelectedItems[0].Tag;

@@ -38,11 +38,6 @@ namespace ScanNTagApplication.Tests
             TestSupport.Call(target, handler, null, EventArgs.Empty);
         }
 
-        static FileMetaData ShownFileMD(frmMain frm)
-        {
-            return (FileMetaData)F<ListView>(frm, "lstvFiles").SelectedItems[0].Tag;
-        }
-
         [Fact]
         public void ImportMakesAPackageOfATiffsPagesThenInsertsAPictureAfterTheShownPage()
         {
@@ -92,7 +87,7 @@ namespace ScanNTagApplication.Tests
                     Assert.Equal(100, ratio(0, ZoomModes.OriginalZoom));
                     Assert.Equal(100, ratio(1, ZoomModes.FitBest));
 
-                    FileMetaData fmd = ShownFileMD(frm);
+                    FileMetaData fmd = (FileMetaData)F<ListView>(frm, "lstvFiles").SelectedItems[0].Tag;
                     TestSupport.Call(frm, "UpdatePageZoom", fmd, 0, ZoomModes.FitWidth, true);
                     Assert.Equal(ratio(0, ZoomModes.FitWidth), fmd.GetViewingInfo(0).Zoom);
                     Assert.Equal(fmd.GetViewingInfo(0).Zoom / 100.0, viewer.Zoom);
