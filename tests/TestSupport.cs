@@ -85,11 +85,13 @@ namespace ScanNTagApplication.Tests
                 throw new Exception(failure.Message, failure);
         }
 
-        /// <summary>A shown main window over the loaded data: Load and Shown have run. Not for the
-        /// data as shipped, whose first run writes the override file beside the test host.</summary>
+        /// <summary>A shown main window over the loaded data: Load and Shown have run. Disposing it
+        /// ends its instance event, as the program's end does. Not for the data as shipped, whose
+        /// first run writes the override file beside the test host.</summary>
         public static frmMain ShowMainForm()
         {
             frmMain frm = new frmMain();
+            frm.Disposed += delegate { Field<EventWaitHandle>(frm, "waitAnotherInstanceEvent").Close(); };
             frm.Show();
             Application.DoEvents();
             return frm;
