@@ -629,7 +629,8 @@ namespace ScanNTagApplication
             {
             }
 
-            // now let the window close down
+            // now let the window close down; Close runs FormClosed (SaveAll), which Mono's Application.Exit skips
+            Close();
             Application.Exit();
         }
 
