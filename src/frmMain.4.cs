@@ -690,9 +690,9 @@ namespace ScanNTagApplication {
         /// </summary>
         private void ClearLstvFiles()
         {
-            foreach (ListViewItem thisItem in this.lstvFiles.Items)
-                if (thisItem != this.lstvFiles.Items[0])
-                    this.lstvFiles.Items.Remove(thisItem);
+            // Removed from the end: Mono's item enumerator skips the row after each one removed.
+            for (int i = this.lstvFiles.Items.Count - 1; i > 0; i--)
+                this.lstvFiles.Items.RemoveAt(i);
             this.lstvFiles.Items[0].Tag = null;
             this.lstvFiles.SelectedItems.Clear();
         }
