@@ -21,6 +21,9 @@ namespace ScanNTagApplication.Tests
 
         public static string ConfigurationPath { get { return Path.Combine(Root, "Configuration"); } }
 
+        /// <summary>Application.ProductVersion as the program's own code reads it (in the test host the tests' reads another).</summary>
+        public static readonly string ProgramVersion = typeof(frmMain).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+
         /// <summary>
         /// Lays the shipped first-run set into an empty data root and initialises the program over
         /// it. Unless asShipped, the set is the one of a later start (no first run, no help boxes,
@@ -35,7 +38,7 @@ namespace ScanNTagApplication.Tests
             {
                 string path = Path.Combine(ConfigurationPath, "Configuration.xml");
                 string xml = File.ReadAllText(path)
-                    .Replace("firstRun=\"True\"", "firstRun=\"False\" appVersion=\"" + Application.ProductVersion + "\"")
+                    .Replace("firstRun=\"True\"", "firstRun=\"False\" appVersion=\"" + ProgramVersion + "\"")
                     .Replace("showOnNextScan=\"True\"", "showOnNextScan=\"False\"")
                     .Replace("</Search>", "</Search><FirstUseHelp disableAllFirstUseHelp=\"True\" /><Updates autoCheckForUpdates=\"False\" lastCheckForUpdates=\"01/01/2010\" />");
                 File.WriteAllText(path, xml);
@@ -78,10 +81,18 @@ namespace ScanNTagApplication.Tests
                 throw new Exception(failure.Message, failure);
         }
 
-        /// <summary>A shown main window over the loaded data: Load and Shown have run.</summary>
+        /// <summary>
+        /// A shown main window over the loaded data: Load and Shown have run. Disposing it closes its
+        /// named events, which the process would otherwise keep till its end.
+        /// </summary>
         public static frmMain ShowMainForm()
         {
             frmMain frm = new frmMain();
+            frm.Disposed += delegate
+            {
+                Field<EventWaitHandle>(frm, "waitAnotherInstanceEvent").Close();
+                Field<EventWaitHandle>(frm, "waitForInstallerEvent").Close();
+            };
             frm.Show();
             Application.DoEvents();
             return frm;
@@ -116,7 +127,7 @@ namespace ScanNTagApplication.Tests
 
     /// <summary>
     /// Answers every modal dialog that opens while it lives, as a user would, and keeps the caption
-    /// and texts of each one.
+    /// and texts (a message box's too) of each one it answers; an answer of None leaves the dialog open for now.
     /// </summary>
     sealed class DialogAnswerer : IDisposable
     {
@@ -136,8 +147,13 @@ namespace ScanNTagApplication.Tests
                 {
                     if (!f.Modal || !f.Visible)
                         continue;
-                    Seen.Add(f.Text + ": " + Texts(f));
-                    f.DialogResult = this.answer(f);
+                    FieldInfo message = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    string texts = f.Text + ": " + (message == null ? "" : message.GetValue(f) + " ") + Texts(f);
+                    DialogResult result = this.answer(f);
+                    if (result == DialogResult.None)
+                        continue;
+                    Seen.Add(texts);
+                    f.DialogResult = result;
                 }
             };
             timer.Start();
