@@ -42,17 +42,6 @@ namespace ScanNTagApplication.Tests
             return TestSupport.Field<ListView>(frm, "lstvFiles").Items.Cast<ListViewItem>().ToList();
         }
 
-        /// <summary>
-        /// The test host runs a shadow copy of the program, where the dllmap of its .config comes
-        /// along but the mail library does not; it is put beside it, as the build puts it beside the program.
-        /// </summary>
-        internal static void ShadowCopyMapi()
-        {
-            string to = Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "libmapi32.so");
-            if (!File.Exists(to))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libmapi32.so"), to);
-        }
-
         /// <summary>The attachments of a mail in the outbox by name, decoded.</summary>
         internal static Dictionary<string, byte[]> Attachments(string eml)
         {
@@ -105,7 +94,6 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             string outbox = NewFolder("outbox");
             Environment.SetEnvironmentVariable("MAIL_OUTBOX", outbox);
-            ShadowCopyMapi();
             TestSupport.RunUI(() =>
             {
                 using (frmMain frm = OpenPackageWithFiles())
