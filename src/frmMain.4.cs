@@ -690,9 +690,8 @@ namespace ScanNTagApplication {
         /// </summary>
         private void ClearLstvFiles()
         {
-            foreach (ListViewItem thisItem in this.lstvFiles.Items)
-                if (thisItem != this.lstvFiles.Items[0])
-                    this.lstvFiles.Items.Remove(thisItem);
+            while (this.lstvFiles.Items.Count > 1)
+                this.lstvFiles.Items.RemoveAt(1);
             this.lstvFiles.Items[0].Tag = null;
             this.lstvFiles.SelectedItems.Clear();
         }
