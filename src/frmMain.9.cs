@@ -120,6 +120,7 @@ namespace ScanNTagApplication
             // are copied and the source is removed separately.
             byte[] moveEffect = { (byte)(isCut ? DragDropEffects.Move : (DragDropEffects.Copy | DragDropEffects.Link)), 0, 0, 0 };
             memoIt.Write(moveEffect, 0, moveEffect.Length);
+            memoIt.Position = 0;
             dataObject.SetData("Preferred DropEffect", memoIt);
 
             Clipboard.SetDataObject(dataObject);
