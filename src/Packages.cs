@@ -642,6 +642,7 @@ namespace ScanNTagApplication
                 FileMetaData newFile = new FileMetaData();
                 filesList.Add(newFile);
                 newFile.name = Path.GetFileName(newFilePath.filePath);
+                currentPackage.DLfilePath = newFilePath.filePath;
                 newFile.modifiedDate = n.LastWriteTime;
                 // Size is kept in kilobytes, rounded up; 1025 bytes gives 2.
                 newFile.size = (int)Math.Ceiling((double)((double)n.Length / 1024));

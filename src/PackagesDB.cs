@@ -42,12 +42,9 @@ namespace ScanNTagApplication
         }
 
         /// <summary>
-        /// Full path of the package's first file, as stored in the data folder.
+        /// Path the package's last attached file was copied from.
         /// </summary>
-        public string DLfilePath
-        {
-            get { return GetPath() + "\\" + GetExtendedFileName(OperationsMgrSingleton.Instance.Packages.FilesList[files[0]]); }
-        }
+        public string DLfilePath = null;
 
         public void RemoveFile(int fileIndex )
         {

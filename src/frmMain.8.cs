@@ -884,9 +884,9 @@ namespace ScanNTagApplication
                     if (lvi.Tag == null) continue;
                     FileMetaData fileMD = lvi.Tag as FileMetaData;
                     PackageMetaData myPmd = OperationsMgrSingleton.Instance.Packages.PackagesList[fileMD.packageIndex];
-                    // A file is selected only when its package's path is among the attached
-                    // results and that package holds exactly one file, so files that share a
-                    // multi-file package stay unselected.
+                    // A file is selected only when the path its package's file came from is among
+                    // the attached results and that package holds exactly one file, so files that
+                    // share a multi-file package stay unselected.
                     if (Array.Find(result, n =>
                         {
                             return n == myPmd.DLfilePath && myPmd.files.Count == 1;
