@@ -525,7 +525,7 @@ namespace ScanNTagApplication
             // up once.
             while (i < words.Count - 1)
             {
-                if (String.Compare(words[i], words[i + 1]) == 0)
+                if (String.Compare(words[i], words[i + 1], true) == 0)
                     words.RemoveAt(i);
                 else
                     i++;
