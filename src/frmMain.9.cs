@@ -205,9 +205,9 @@ namespace ScanNTagApplication
         private void frmMain_KeyDown(object sender, KeyEventArgs e)
         {
             // On the results tab, Enter or F5 with no modifiers runs the filter, except while the
-            // query suggestion list is open.
+            // query suggestion list is open, and Enter in the results list, which opens a package.
             if (tabMain.SelectedIndex == 1 && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
-                && !actxtQuery.internalListBox.Visible)
+                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && lstvResults.ContainsFocus))
             {
                 butFilter_Click(sender, e, true);
             }
