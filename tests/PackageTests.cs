@@ -82,7 +82,10 @@ namespace ScanNTagApplication.Tests
                     PackageData.Search(frm, "");
                     ListView results = TestSupport.Field<ListView>(frm, "lstvResults");
                     PackageData.Select(results, "Alpha");
-                    TestSupport.Call(frm, "cmnuPackageOpen_Click", null, EventArgs.Empty);
+                    results.Focus();
+                    KeyEventArgs enter = new KeyEventArgs(Keys.Return);
+                    TestSupport.Call(frm, "frmMain_KeyDown", frm, enter);
+                    TestSupport.Call(frm, "lstvResults_KeyDown", results, enter);
                     Assert.Same(p1, OM.General.currentPackage);
                     Assert.Equal("Alpha", TestSupport.Field<TextBox>(frm, "txtPackageName").Text);
                     Assert.Equal(new[] { "Alpha.txt" }, PackageData.FileNames(p1));
