@@ -176,6 +176,9 @@ namespace ScanNTagApplication
             foreach (int i in (lstvResults.FocusedItem.Tag as PackageMetaData).tags)
                 pt.TagsIndices.Add(i);
             OperationsMgrSingleton.Instance.Packages.UpdatePackage(lstvResults.FocusedItem.Tag as PackageMetaData, pt);
+            // The open package's name box takes the new name, so that its next commit keeps it.
+            if (scanTabState == Constants.ScanTabState.ExistingPackage && lstvResults.FocusedItem.Tag == OperationsMgrSingleton.Instance.General.currentPackage)
+                txtPackageName.Text = e.Label;
         }
         internal void RenameTagFromKeywordsForm(string tagName, ListViewItem renamedItem)
         {
