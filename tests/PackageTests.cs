@@ -170,6 +170,9 @@ namespace ScanNTagApplication.Tests
                     Assert.Equal("Loans", p.name);
                     PackageData.Search(frm, "Loans");
                     Assert.Single(results.Items);
+                    TestSupport.Field<TabControl>(frm, "tabMain").SelectedIndex = 0;
+                    TestSupport.Call(frm, "txtPackageData_Leave", name, EventArgs.Empty);
+                    Assert.Equal("Loans", p.name);
                 }
             });
         }
