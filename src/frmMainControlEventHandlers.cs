@@ -31,6 +31,7 @@ namespace ScanNTagApplication
                     return;
                 case DialogResult.Yes:
                     OperationsMgrSingleton.Instance.Packages.RemoveTagFromAllPackages(tagMetaData.tagIndex);
+                    RemoveTagFromTextBox(actxtTags, clickedButton.Text);
                     break;
                 case DialogResult.No:
                     // Don't Remove Tag from Any Packages
@@ -38,7 +39,6 @@ namespace ScanNTagApplication
                 default:
                     throw new Exception("Invalid result from the message box");
             }
-            RemoveTagFromTextBox(actxtTags, clickedButton.Text);
             clickedButton.GetCurrentParent().Items.Remove(clickedButton);
             OperationsMgrSingleton.Instance.Tags.DecreaseRefCount(tagMetaData.tagIndex);
             // Removing an item raises no ItemAdded, so the section's list is updated here by hand
