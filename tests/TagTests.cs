@@ -144,13 +144,14 @@ namespace ScanNTagApplication.Tests
         {
             TagButtons("Invoice", "Tax");
             string typed = null;
+            DialogResult other = DialogResult.Yes;
             TestSupport.RunUI(() =>
             {
                 using (frmMain frm = PackageData.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f =>
                 {
                     if (!(f is FormNewTag))
-                        return PackageData.Answer(f, typed, DialogResult.Yes);
+                        return PackageData.Answer(f, typed, other);
                     ((FormNewTag)f).txtNewTag.Text = typed;
                     return DialogResult.OK;
                 }))
@@ -181,6 +182,13 @@ namespace ScanNTagApplication.Tests
                     TestSupport.Call(frm, "cmnuTagsDeleteTag_Click", null, EventArgs.Empty);
                     Assert.Null(Button(frm, "Tax"));
                     Assert.Equal(new[] { "Bill", "Invoice" }, TagNames(p));
+                    // No keeps the tag on the packages, the open one too.
+                    other = DialogResult.No;
+                    clicked.SetValue(frm, Button(frm, "Invoice"));
+                    TestSupport.Call(frm, "cmnuTagsDeleteTag_Click", null, EventArgs.Empty);
+                    TestSupport.Call(frm, "txtTags_Leave", TestSupport.Field<TextBox>(frm, "actxtTags"), EventArgs.Empty);
+                    Assert.Null(Button(frm, "Invoice"));
+                    Assert.Equal(new[] { "Bill", "Invoice" }, TagNames(p));
 
                     TestSupport.Call(frm, "newSectionToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.Equal(2, TestSupport.Field<List<ToolStrip>>(frm, "tagSectionStrips").Count);
@@ -189,7 +197,7 @@ namespace ScanNTagApplication.Tests
             OM.SaveAll();
             TestSupport.Initialize();
             Assert.Equal(2, OM.Configuration.GUI.TagsFrame.TagSections.Count);
-            Assert.Equal(new[] { Constants.NotTaggedTag, "Invoice", "Bill" },
+            Assert.Equal(new[] { Constants.NotTaggedTag, "Bill" },
                 OM.Configuration.GUI.TagsFrame.TagSections[0].TagButtons.Select(b => OM.Tags.TagsList[b.tagIndex].name));
         }
 
