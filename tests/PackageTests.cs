@@ -12,14 +12,16 @@ namespace ScanNTagApplication.Tests
         static OperationsMgr OM { get { return OperationsMgrSingleton.Instance; } }
 
         [Theory]
-        [InlineData(null, "Invoice March")]
-        [InlineData("Taxes 2024", "Taxes 2024")]
-        public void AttachedFilesMakeANewPackageNamedAfterTheFirstFileUnlessRenamed(string typed, string expected)
+        [InlineData(null, "Invoice March", "en")]
+        [InlineData(null, "Invoice March", "de")]
+        [InlineData("Taxes 2024", "Taxes 2024", "en")]
+        public void AttachedFilesMakeANewPackageNamedAfterTheFirstFileUnlessRenamed(string typed, string expected, string culture)
         {
             TestSupport.FreshData();
             string a = PackageData.UserFile("Invoice March.txt"), b = PackageData.UserFile("b.txt");
             TestSupport.RunUI(() =>
             {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(culture);
                 using (frmMain frm = PackageData.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.OK))
                 {
