@@ -176,6 +176,9 @@ namespace ScanNTagApplication
             foreach (int i in (lstvResults.FocusedItem.Tag as PackageMetaData).tags)
                 pt.TagsIndices.Add(i);
             OperationsMgrSingleton.Instance.Packages.UpdatePackage(lstvResults.FocusedItem.Tag as PackageMetaData, pt);
+            // The open package's name box takes the new name, so that its next commit keeps it.
+            if (scanTabState == Constants.ScanTabState.ExistingPackage && lstvResults.FocusedItem.Tag == OperationsMgrSingleton.Instance.General.currentPackage)
+                txtPackageName.Text = e.Label;
         }
         internal void RenameTagFromKeywordsForm(string tagName, ListViewItem renamedItem)
         {
@@ -884,9 +887,9 @@ namespace ScanNTagApplication
                     if (lvi.Tag == null) continue;
                     FileMetaData fileMD = lvi.Tag as FileMetaData;
                     PackageMetaData myPmd = OperationsMgrSingleton.Instance.Packages.PackagesList[fileMD.packageIndex];
-                    // A file is selected only when its package's path is among the attached
-                    // results and that package holds exactly one file, so files that share a
-                    // multi-file package stay unselected.
+                    // A file is selected only when the path its package's file came from is among
+                    // the attached results and that package holds exactly one file, so files that
+                    // share a multi-file package stay unselected.
                     if (Array.Find(result, n =>
                         {
                             return n == myPmd.DLfilePath && myPmd.files.Count == 1;

@@ -120,6 +120,7 @@ namespace ScanNTagApplication
             // are copied and the source is removed separately.
             byte[] moveEffect = { (byte)(isCut ? DragDropEffects.Move : (DragDropEffects.Copy | DragDropEffects.Link)), 0, 0, 0 };
             memoIt.Write(moveEffect, 0, moveEffect.Length);
+            memoIt.Position = 0;
             dataObject.SetData("Preferred DropEffect", memoIt);
 
             Clipboard.SetDataObject(dataObject);
@@ -204,9 +205,9 @@ namespace ScanNTagApplication
         private void frmMain_KeyDown(object sender, KeyEventArgs e)
         {
             // On the results tab, Enter or F5 with no modifiers runs the filter, except while the
-            // query suggestion list is open.
+            // query suggestion list is open, and Enter in the results list, which opens a package.
             if (tabMain.SelectedIndex == 1 && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
-                && !actxtQuery.internalListBox.Visible)
+                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && lstvResults.ContainsFocus))
             {
                 butFilter_Click(sender, e, true);
             }
