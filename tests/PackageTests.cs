@@ -22,7 +22,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.RunUI(() =>
             {
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(culture);
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.OK))
                 {
                     TestSupport.Call(frm, "butNewPackage_Click", null, EventArgs.Empty);
@@ -57,7 +57,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.RunUI(() =>
             {
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.Cancel))
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 {
                     PackageData.CopyToClipboard(5, a);
                     TestSupport.Call(frm, "butFileAttach_Click", null, EventArgs.Empty);
@@ -75,7 +75,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.OK))
                 {
                     PackageMetaData p1 = PackageData.NewPackage(frm, "Alpha.txt", "gone.txt");
@@ -107,7 +107,7 @@ namespace ScanNTagApplication.Tests
             string png = PackageData.UserImage("page.png");
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f => PackageData.Answer(f, "Scan1", DialogResult.Yes)))
                 {
                     PackageMetaData p = PackageData.NewPackage(frm, "a.txt", "b.txt");
@@ -150,7 +150,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.OK))
                 {
                     PackageMetaData p = PackageData.NewPackage(frm, "a.txt");
@@ -187,7 +187,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f => PackageData.Answer(f, typed, DialogResult.Yes)))
                 {
                     List<PackageMetaData> all = Enumerable.Range(1, 6).Select(i => PackageData.NewPackage(frm, "f" + i + ".txt")).ToList();
@@ -210,7 +210,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.Yes))
                 {
                     PackageMetaData p = PackageData.NewPackage(frm, "a.txt");
@@ -231,7 +231,7 @@ namespace ScanNTagApplication.Tests
             string a = PackageData.UserFile("Pasted.txt");
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 {
                     PackageData.CopyToClipboard(dropEffect, a);
                     TestSupport.Call(frm, "PerformPasteFromClipboard_FilesInFocus");
@@ -250,7 +250,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f =>
                 {
                     CheckBox dontShow = f.Controls.Find("chkDontShow", true).FirstOrDefault() as CheckBox;
@@ -310,18 +310,6 @@ namespace ScanNTagApplication.Tests
             using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(40, 30))
                 bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             return path;
-        }
-
-        /// <summary>A shown main window whose named events close with it, so that later tests find no running instance.</summary>
-        public static frmMain ShowMainForm()
-        {
-            frmMain frm = TestSupport.ShowMainForm();
-            frm.Disposed += delegate
-            {
-                TestSupport.Field<System.Threading.EventWaitHandle>(frm, "waitAnotherInstanceEvent").Close();
-                TestSupport.Field<System.Threading.EventWaitHandle>(frm, "waitForInstallerEvent").Close();
-            };
-            return frm;
         }
 
         public static string[] Attach(frmMain frm, params string[] files)

@@ -73,7 +73,7 @@ namespace ScanNTagApplication.Tests
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.Yes))
                 {
                     PackageMetaData alpha = PackageData.NewPackage(frm, "Alpha.png", "notes.txt");

@@ -69,7 +69,7 @@ namespace ScanNTagApplication.Tests
             TagButtons("Invoice", "Tax");
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(DialogResult.OK))
                 {
                     ACTextBox box = TestSupport.Field<ACTextBox>(frm, "actxtTags");
@@ -104,7 +104,7 @@ namespace ScanNTagApplication.Tests
             string typed = null;
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f =>
                 {
                     if (f is FormKeywords)
@@ -147,7 +147,7 @@ namespace ScanNTagApplication.Tests
             DialogResult other = DialogResult.Yes;
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f =>
                 {
                     if (!(f is FormNewTag))
@@ -208,7 +208,7 @@ namespace ScanNTagApplication.Tests
             List<string> removable = null;
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = PackageData.ShowMainForm())
+                using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f =>
                 {
                     FormGroupTagging g = f as FormGroupTagging;
