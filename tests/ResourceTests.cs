@@ -1,9 +1,12 @@
 using System.Collections;
+using System.ComponentModel;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Resources;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ScanNTagApplication.Tests
@@ -78,6 +81,28 @@ namespace ScanNTagApplication.Tests
                 }
             }
             Assert.Empty(faults);
+        }
+   
+        [Theory]
+        [InlineData("de", "deutschGermanToolStripMenuItem")]
+        [InlineData("he", "hebrewToolStripMenuItem")]
+        public void AStartInTheChosenLanguageSpeaksItAndChecksItsMenuItem(string language, string item)
+        {
+            TestSupport.FreshData();
+            OperationsMgrSingleton.Instance.Configuration.StartupCulture = language;
+            TestSupport.RunUI(() =>
+            {
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(OperationsMgrSingleton.Instance.Configuration.StartupCulture);
+                using (frmMain frm = TestSupport.ShowMainForm())
+                {
+                    ComponentResourceManager texts = new ComponentResourceManager(typeof(frmMain));
+                    string file = TestSupport.Field<ToolStripMenuItem>(frm, "mnuFile").Text;
+                    Assert.Equal(texts.GetString("mnuFile.Text", new CultureInfo(language)), file);
+                    Assert.NotEqual(texts.GetString("mnuFile.Text", CultureInfo.InvariantCulture), file);
+                    Assert.True(TestSupport.Field<ToolStripMenuItem>(frm, item).Checked);
+                    Assert.False(TestSupport.Field<ToolStripMenuItem>(frm, "englishToolStripMenuItem").Checked);
+                }
+            });
         }
     }
 }
