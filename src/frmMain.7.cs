@@ -996,7 +996,7 @@ namespace ScanNTagApplication
                             {
                                 // Steps back so this package is shown again as the first one on
                                 // the next page.
-                                lastDisplayedPackageIndex -= direction;
+                                lastDisplayedPackageIndex--;
                                 pageFull = true;
                                 break;
                             }
