@@ -28,7 +28,7 @@ namespace ScanNTagApplication
             return Path.GetFullPath(path).Replace('\\', '/').TrimEnd('/') + "/";
         }
 
-        private static void CopyFolder(string from, string to)
+        internal static void CopyFolder(string from, string to)
         {
             if (!Directory.Exists(from))
                 return;

@@ -40,7 +40,7 @@ namespace ScanNTagApplication.Tests
         {
             if (Directory.Exists(Root))
                 Directory.Delete(Root, true);
-            CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FirstRunData"), Root);
+            FormBackup.CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FirstRunData"), Root);
             if (!asShipped)
             {
                 string path = Path.Combine(ConfigurationPath, "Configuration.xml");
@@ -61,15 +61,6 @@ namespace ScanNTagApplication.Tests
             ConstantsSignleton.Instance.SetDataAndConfigurationPaths();
             Utilities.EnsureEmptyTempDirectories();
             Assert.True(OperationsMgrSingleton.Instance.Initialize());
-        }
-
-        public static void CopyFolder(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
-            foreach (string folder in Directory.GetDirectories(from))
-                CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
         }
 
         /// <summary>Runs the body on a thread of its own, as the program's UI thread, and rethrows what it throws.</summary>
