@@ -271,8 +271,13 @@ namespace ScanNTagApplication.Tests
             TestSupport.RunUI(() =>
             {
                 frmMain frm = ExportMailTests.OpenPackageWithFiles();
+                NotifyIcon tray = TestSupport.Field<NotifyIcon>(frm, "notifyIcon1");
+                Assert.True(tray.Visible && tray.Icon != null);
                 frm.Close();
                 Assert.False(frm.Visible || frm.IsDisposed);
+                TestSupport.Call(frm, "notifyIcon1_MouseClick", tray, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(frm.Visible);
+                frm.Close();
                 TestSupport.Call(frm, "cmnuOpen_Click", null, EventArgs.Empty);
                 Assert.True(frm.Visible);
                 frm.Controls.Find("txtPackageName", true)[0].Text = "renamed";

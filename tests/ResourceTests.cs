@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -83,6 +84,35 @@ namespace ScanNTagApplication.Tests
             Assert.Empty(faults);
         }
    
+        static IEnumerable<string> AccessKeyClashes(ToolStripItemCollection items, string menu)
+        {
+            List<ToolStripItem> shown = items.Cast<ToolStripItem>().Where(i => i.Available).ToList();
+            return shown.GroupBy(i => Regex.Match(i.Text.Replace("&&", ""), "&(.)").Groups[1].Value.ToUpperInvariant())
+                .Where(g => g.Key.Length > 0 && g.Count() > 1).Select(g => menu + ": " + string.Join(", ", g.Select(i => i.Text)))
+                .Concat(shown.OfType<ToolStripMenuItem>().SelectMany(i => AccessKeyClashes(i.DropDownItems, i.Text)));
+        }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("de")]
+        [InlineData("fr")]
+        [InlineData("es")]
+        [InlineData("he")]
+        public void NoTwoItemsOfAMenuShareAnAccessKey(string language)
+        {
+            TestSupport.FreshData();
+            TestSupport.RunUI(() =>
+            {
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
+                using (frmMain frm = TestSupport.ShowMainForm())
+                {
+                    IEnumerable<ToolStrip> menus = frm.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(MenuStrip) || f.FieldType == typeof(ContextMenuStrip)).Select(f => (ToolStrip)f.GetValue(frm));
+                    Assert.Empty(menus.SelectMany(m => AccessKeyClashes(m.Items, m.Name)));
+                }
+            });
+        }
+
         [Theory]
         [InlineData("de", "deutschGermanToolStripMenuItem")]
         [InlineData("he", "hebrewToolStripMenuItem")]

@@ -81,6 +81,8 @@ namespace ScanNTagApplication.Tests
 
                     TypeTags(frm, "Invoice, Receipt");
                     Assert.Equal(new[] { "Invoice", "Receipt" }, TagNames(p));
+                    Label status = TestSupport.Field<Label>(frm, "labelSaved");
+                    Assert.True(status.Visible && status.ClientSize.Height - status.Padding.Vertical >= status.Font.Height, status.Text + " " + status.ClientSize);
                     Button(frm, "Tax").PerformClick();
                     Button(frm, "Invoice").PerformClick();
                     Assert.Equal(new[] { "Receipt", "Tax" }, TagNames(p));

@@ -23,6 +23,8 @@ namespace ScanNTagApplication.Tests
 
         static TestSupport()
         {
+            // Program.Main draws text as the program does; the test host would otherwise keep the compatible rendering.
+            Application.SetCompatibleTextRenderingDefault(false);
             // frmMain_Shown writes this override file beside the running program when the data's
             // appVersion differs; the tests' data root must not outlive them there.
             File.Delete(Constants.ExePath + "\\dravaVex.xml");
