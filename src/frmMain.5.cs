@@ -724,6 +724,7 @@ namespace ScanNTagApplication
 				str = GRN("DeleteManyPackagesWarning");
 				str = string.Format(str, lstvResults.SelectedIndices.Count);
 				frmInputBox.SetHeaders(GRN("DeleteManyPackagesWarningHeader"), str);
+				frmInputBox.txtInput.ResetText();
 				System.Windows.Forms.DialogResult result = frmInputBox.ShowDialog();
 				if (result != System.Windows.Forms.DialogResult.OK)
 					return;
@@ -918,7 +919,8 @@ namespace ScanNTagApplication
 			int totAdded = 0;
 			foreach (string curr in fileNames)
 			{
-				int added = AddFilePagesToPackage(curr, destPage);
+				// Each file's pages follow those of the files before it.
+				int added = AddFilePagesToPackage(curr, destPage + totAdded);
 				totAdded += added;
 
 				// A file that yields no pages is reported unless silent, and the rest of the files

@@ -153,6 +153,9 @@ namespace ScanNTagApplication
                         pt.TagsIndices.Add(OperationsMgr.untaggedTagIdx);
                     s.SubItems[3].Text = tagsStr(pt.TagsIndices, true);
                     OperationsMgrSingleton.Instance.Packages.UpdatePackage(s.Tag as PackageMetaData, pt);
+                    // The open package's tags box and buttons take its new tags, so that its next commit keeps them.
+                    if (scanTabState == Constants.ScanTabState.ExistingPackage && s.Tag == OperationsMgrSingleton.Instance.General.currentPackage)
+                        ReflectTagIDsToTextboxAndButtons((s.Tag as PackageMetaData).tags);
                 }
             }
         }

@@ -205,9 +205,14 @@ namespace ScanNTagApplication
         private void frmMain_KeyDown(object sender, KeyEventArgs e)
         {
             // On the results tab, Enter or F5 with no modifiers runs the filter, except while the
-            // query suggestion list is open, and Enter in the results list, which opens a package.
+            // query suggestion list is open, and Enter in the results list, which opens a package
+            // or ends a label edit (under Mono the list's label editor, the innermost active
+            // control, does not count in its ContainsFocus).
+            Control focused = ActiveControl;
+            while (focused is ContainerControl)
+                focused = ((ContainerControl)focused).ActiveControl;
             if (tabMain.SelectedIndex == 1 && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
-                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && lstvResults.ContainsFocus))
+                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && (lstvResults.ContainsFocus || lstvResults.Contains(focused))))
             {
                 butFilter_Click(sender, e, true);
             }

@@ -1387,7 +1387,7 @@ namespace ScanNTagApplication
             this.cboZoom.Name = "cboZoom";
             this.cboZoom.Leave += new System.EventHandler(this.cboZoom_Leave);
             this.cboZoom.KeyDown += new System.Windows.Forms.KeyEventHandler(this.cboZoom_KeyDown);
-            this.cboZoom.TextChanged += new System.EventHandler(this.cboZoom_TextChanged);
+            this.cboZoom.SelectedIndexChanged += new System.EventHandler(this.cboZoom_TextChanged);
             // 
             // butZoomOut
             // 

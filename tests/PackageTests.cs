@@ -172,34 +172,49 @@ namespace ScanNTagApplication.Tests
                     Assert.Equal("Loans", p.name);
                     PackageData.Search(frm, "Loans");
                     Assert.Single(results.Items);
+
+                    // F2, a name typed and Enter: the Enter that ends the label edit runs no search.
+                    results.Focus();
+                    results.FocusedItem = results.Items[0];
+                    TestSupport.Call(frm, "lstvResults_KeyDown", results, new KeyEventArgs(Keys.F2));
+                    Control editor = frm.ActiveControl;
+                    while (editor is ContainerControl)
+                        editor = ((ContainerControl)editor).ActiveControl;
+                    editor.Text = "Letters";
+                    TestSupport.Call(frm, "frmMain_KeyDown", frm, new KeyEventArgs(Keys.Return));
+                    TestSupport.Field<TextBox>(frm, "actxtQuery").Focus();
+                    Assert.Equal("Letters", p.name);
                     TestSupport.Field<TabControl>(frm, "tabMain").SelectedIndex = 0;
                     TestSupport.Call(frm, "txtPackageData_Leave", name, EventArgs.Empty);
-                    Assert.Equal("Loans", p.name);
+                    Assert.Equal("Letters", p.name);
                 }
             });
         }
 
-        [Theory]
-        [InlineData("delete", 6)]
-        [InlineData("DELETE", 0)]
-        public void DeletingMoreThanFivePackagesNeedsDeleteTyped(string typed, int left)
+        [Fact]
+        public void DeletingMoreThanFivePackagesNeedsDeleteTypedInAnEmptyBox()
         {
             TestSupport.FreshData();
             TestSupport.RunUI(() =>
             {
+                string typed = null;
                 using (frmMain frm = TestSupport.ShowMainForm())
-                using (DialogAnswerer dlg = new DialogAnswerer(f => PackageData.Answer(f, typed, DialogResult.Yes)))
+                using (DialogAnswerer dlg = new DialogAnswerer(f => PackageData.Answer(f, (f as FormInputBox)?.txtInput.Text + typed, DialogResult.Yes)))
                 {
                     List<PackageMetaData> all = Enumerable.Range(1, 6).Select(i => PackageData.NewPackage(frm, "f" + i + ".txt")).ToList();
                     PackageData.Search(frm, "");
                     ListView results = TestSupport.Field<ListView>(frm, "lstvResults");
-                    foreach (ListViewItem item in results.Items)
-                        item.Selected = true;
-                    TestSupport.Call(frm, "cmnuPackageDelete_Click", null, EventArgs.Empty);
-                    Assert.Equal(left, results.Items.Count);
-                    Assert.Equal(left, all.Count(p => p.activeRecord));
-                    Assert.Equal(left, Directory.GetFiles(all[0].GetPath()).Length);
-                    Assert.Equal(left == 0, TestSupport.Field<Constants.ScanTabState>(frm, "scanTabState") == Constants.ScanTabState.NewPackage);
+                    foreach (int left in new[] { 6, 0 })
+                    {
+                        typed = left > 0 ? "delete" : "DELETE";
+                        foreach (ListViewItem item in results.Items)
+                            item.Selected = true;
+                        TestSupport.Call(frm, "cmnuPackageDelete_Click", null, EventArgs.Empty);
+                        Assert.Equal(left, results.Items.Count);
+                        Assert.Equal(left, all.Count(p => p.activeRecord));
+                        Assert.Equal(left, Directory.GetFiles(all[0].GetPath()).Length);
+                        Assert.Equal(left == 0, TestSupport.Field<Constants.ScanTabState>(frm, "scanTabState") == Constants.ScanTabState.NewPackage);
+                    }
                 }
             });
         }

@@ -229,12 +229,15 @@ namespace ScanNTagApplication.Tests
                     PackageData.Search(frm, "");
                     ListView results = TestSupport.Field<ListView>(frm, "lstvResults");
                     foreach (ListViewItem item in results.Items)
-                        item.Selected = item.Tag != p3;
+                        item.Selected = item.Tag != p2;
                     TestSupport.Call(frm, "tagToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "Invoice", "Tax" }, removable.OrderBy(n => n));
                     Assert.Equal(new[] { "Invoice", "Receipt" }, TagNames(p1));
-                    Assert.Equal(new[] { "Receipt" }, TagNames(p2));
-                    Assert.Equal(new[] { "Tax" }, TagNames(p3));
+                    Assert.Equal(new[] { Constants.NotTaggedTag }, TagNames(p2));
+                    // p3 is the open package: the next commit of its tags box keeps the new tags.
+                    TestSupport.Call(frm, "txtTags_Leave", TestSupport.Field<TextBox>(frm, "actxtTags"), EventArgs.Empty);
+                    Assert.Equal(new[] { "Receipt" }, TagNames(p3));
+                    Assert.False(Button(frm, "Tax").Checked);
                 }
             });
         }

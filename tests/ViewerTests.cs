@@ -39,28 +39,35 @@ namespace ScanNTagApplication.Tests
         }
 
         [Fact]
-        public void ImportMakesAPackageOfATiffsPagesThenInsertsAPictureAfterTheShownPage()
+        public void ImportMakesAPackageOfFilesPagesInTheirOrderThenInsertsPicturesAfterTheShownPage()
         {
             TestSupport.FreshData();
+            Func<int, string> picture = width =>
+            {
+                string path = Path.Combine(TestSupport.Root, width + ".png");
+                using (Bitmap b = new Bitmap(width, 300))
+                    b.Save(path);
+                return path;
+            };
             TestSupport.RunUI(() =>
             {
-                using (frmMain frm = Open(110, 120))
+                using (frmMain frm = TestSupport.ShowMainForm())
                 {
+                    TestSupport.Call(frm, "ImportFilesArray", new[] { PageFiles.Tiff("in.tif", 110, 120), picture(130) }, true);
+                    Click(frm, "butFirstPage_Click");
                     Assert.Equal(Constants.ScanTabState.ExistingPackage, F<Constants.ScanTabState>(frm, "scanTabState"));
                     string file = Shown(frm).filePath;
-                    Assert.Equal(new[] { 110, 120 }, PageFiles.Widths(file));
-                    string picture = Path.Combine(TestSupport.Root, "p.png"), text = Path.Combine(TestSupport.Root, "t.txt");
-                    using (Bitmap b = new Bitmap(150, 300))
-                        b.Save(picture);
+                    Assert.Equal(new[] { 110, 120, 130 }, PageFiles.Widths(file));
+                    string text = Path.Combine(TestSupport.Root, "t.txt");
                     File.WriteAllText(text, "no image");
                     using (DialogAnswerer answerer = new DialogAnswerer(DialogResult.OK))
                     {
-                        TestSupport.Call(frm, "ImportFilesArray", new[] { text, picture }, false);
+                        TestSupport.Call(frm, "ImportFilesArray", new[] { text, picture(150), picture(160) }, false);
                         Assert.Single(answerer.Seen);
                     }
-                    Assert.Equal(new[] { 110, 150, 120 }, PageFiles.Widths(file));
-                    Assert.Equal(1, Shown(frm).displayedPage);
-                    Assert.Equal(3, Shown(frm).pagesCount);
+                    Assert.Equal(new[] { 110, 150, 160, 120, 130 }, PageFiles.Widths(file));
+                    Assert.Equal(2, Shown(frm).displayedPage);
+                    Assert.Equal(5, Shown(frm).pagesCount);
                 }
             });
         }
@@ -97,11 +104,22 @@ namespace ScanNTagApplication.Tests
                     for (int i = 0; i < 4; i++)
                         Click(frm, "butZoomIn_Click");
                     Assert.Equal(2, viewer.Zoom);
-                    zoom.Text = "12%";
+                    Action<string> type = text =>
+                    {
+                        for (int typed = 1; typed <= text.Length; typed++)
+                        {
+                            zoom.Text = text.Substring(0, typed);
+                            Assert.Equal(text.Substring(0, typed), zoom.Text);
+                        }
+                        TestSupport.Call(frm, "cboZoom_KeyDown", zoom, new KeyEventArgs(Keys.Return));
+                    };
+                    type("12%");
                     Click(frm, "butZoomOut_Click");
                     Assert.Equal(0.1, viewer.Zoom);
-                    zoom.Text = "300%";
+                    type("300%");
                     Assert.Equal(0.1, viewer.Zoom);
+                    zoom.SelectedItem = "50%";
+                    Assert.Equal(0.5, viewer.Zoom);
 
                     Click(frm, "fitWidthToolStripMenuItem_Click");
                     Assert.InRange(viewer.Zoom * 1500, w - 25, w + 1);
