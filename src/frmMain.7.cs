@@ -629,6 +629,9 @@ namespace ScanNTagApplication
             {
             }
 
+            // take the icon out of the tray before the message loop ends
+            notifyIcon1.Visible = false;
+
             // now let the window close down (Close raises FormClosed, which saves, where
             // Application.Exit alone does not)
             Close();

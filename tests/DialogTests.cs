@@ -282,7 +282,7 @@ namespace ScanNTagApplication.Tests
                 Assert.True(frm.Visible);
                 frm.Controls.Find("txtPackageName", true)[0].Text = "renamed";
                 TestSupport.Call(frm, "cmnuQuit_Click", null, EventArgs.Empty);
-                Assert.True(frm.IsDisposed);
+                Assert.True(frm.IsDisposed && !tray.Visible);
             });
             Assert.Contains("name=\"renamed\"", File.ReadAllText(Path.Combine(TestSupport.ConfigurationPath, "Packages.xml")));
         }
