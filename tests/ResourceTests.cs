@@ -46,17 +46,16 @@ namespace ScanNTagApplication.Tests
             + "Thanks TooManySections:1 Trial TrialDaysLeft:1 TrialEnded UncheckingANewTag:1 "
             + "ViewerDisabledMultipleFileSelected Warning XmlTooNewForApplicationVersion XSelectedPackages:1 XXXFILE:1";
 
+        /// <summary>The neutral strings and each translation.</summary>
+        public static readonly TheoryData<string> Languages = new TheoryData<string> { "", "de", "fr", "es", "he" };
+
         static IEnumerable<string> Placeholders(string text)
         {
             return Regex.Matches(text, @"\{\d+").Cast<Match>().Select(m => m.Value).Distinct().OrderBy(p => p);
         }
 
         [Theory]
-        [InlineData("")]
-        [InlineData("de")]
-        [InlineData("fr")]
-        [InlineData("es")]
-        [InlineData("he")]
+        [MemberData(nameof(Languages))]
         public void EachLanguageHasEveryStringWithItsPlaceholdersAndEachKeyTheCodeReadsTakesItsArguments(string culture)
         {
             ResourceManager manager = ResourceMgrSingleton.Instance.Manager;
@@ -93,11 +92,7 @@ namespace ScanNTagApplication.Tests
         }
 
         [Theory]
-        [InlineData("")]
-        [InlineData("de")]
-        [InlineData("fr")]
-        [InlineData("es")]
-        [InlineData("he")]
+        [MemberData(nameof(Languages))]
         public void NoTwoItemsOfAMenuShareAnAccessKey(string language)
         {
             TestSupport.FreshData();
