@@ -308,7 +308,7 @@ namespace ScanNTagApplication.Tests
     /// <summary>Files of a user's own folder, packages and answers the tests of packages, tags and search share.</summary>
     static class PackageData
     {
-        public static readonly string UserFolder = Path.Combine(Path.GetTempPath(), "dravaVexUser" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        public static readonly string UserFolder = Path.Combine(ExportMailTests.Work, "user");
 
         public static string UserFile(string name, string text = "x")
         {
