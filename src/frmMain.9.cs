@@ -206,13 +206,9 @@ namespace ScanNTagApplication
         {
             // On the results tab, Enter or F5 with no modifiers runs the filter, except while the
             // query suggestion list is open, and Enter in the results list, which opens a package
-            // or ends a label edit (under Mono the list's label editor, the innermost active
-            // control, does not count in its ContainsFocus).
-            Control focused = ActiveControl;
-            while (focused is ContainerControl)
-                focused = ((ContainerControl)focused).ActiveControl;
+            // or ends a label edit.
             if (tabMain.SelectedIndex == 1 && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
-                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && (lstvResults.ContainsFocus || lstvResults.Contains(focused))))
+                && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && ResultsListHasFocus()))
             {
                 butFilter_Click(sender, e, true);
             }
@@ -224,6 +220,16 @@ namespace ScanNTagApplication
                 else if (e.KeyCode == Keys.X && (e.Modifiers & Keys.Control) != 0) { PerformCopyToClipboard(true); }
                 else if (e.KeyCode == Keys.V && (e.Modifiers & Keys.Control) != 0) { PerformPasteFromClipboard(); }
             }
+        }
+
+        // Under Mono the results list's label editor, the innermost active control, does not count
+        // in the list's ContainsFocus.
+        private bool ResultsListHasFocus()
+        {
+            Control focused = ActiveControl;
+            while (focused is ContainerControl)
+                focused = ((ContainerControl)focused).ActiveControl;
+            return lstvResults.ContainsFocus || lstvResults.Contains(focused);
         }
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
