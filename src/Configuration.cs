@@ -437,7 +437,7 @@ namespace ScanNTagApplication
             this.firstSend = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstSend"], this.firstSend.ToString()));
             this.firstLocate = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstLocate"], this.firstLocate.ToString()));
             this.firstSearch = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstSearch"], this.firstSearch.ToString()));
-            this.firstSearchTab = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstSearchTab"],this.firstSearch.ToString()));
+            this.firstSearchTab = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstSearchTab"], this.firstSearchTab.ToString()));
             this.firstExtraTags = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstExtraTags"], this.firstExtraTags.ToString())); ;
             this.firstPackageNaming = Convert.ToBoolean(Utilities.IfNullGetDefault(xmlIn["firstPackageNaming"], this.firstPackageNaming.ToString()));
 
@@ -580,8 +580,7 @@ namespace ScanNTagApplication
                 xmlOut.WriteAttributeString("text", filter);
                 xmlOut.WriteEndElement();
             }
-            // Written in full even when empty: Configuration.Load reads its end tag.
-            xmlOut.WriteFullEndElement();
+            xmlOut.WriteEndElement();
 
             return true;
         }
@@ -786,177 +785,183 @@ namespace ScanNTagApplication
             string filePath = ConstantsSignleton.Instance.ConfigurationPath + "\\Configuration.xml";            
             XmlReader xmlIn = XmlReader.Create(filePath, ConstantsSignleton.Instance.DefaultXmlReaderSettings);
 
-            xmlIn.ReadToDescendant("Configuration");
-
-            if (xmlIn["version"] == null)
-                this.configurationVersion = 1;
-            else
-                this.configurationVersion = Convert.ToInt32(xmlIn["version"]);
-
-            if (xmlIn["firstRun"] == null)
-                this.firstRun = false;
-            else
-                this.firstRun = Convert.ToBoolean(xmlIn["firstRun"]);
-
-            if (xmlIn["showWatchDemo"] == null)
-                this.showWatchDemo = false;
-            else
-                this.showWatchDemo = Convert.ToBoolean(xmlIn["showWatchDemo"]);
-
-            // An absent install time becomes the current time, and the next Save stores it.
-            if (xmlIn["installDateTime"] == null)
-                this.installDateTime = DateTime.Now;
-            else
-                this.installDateTime = DateTime.ParseExact(xmlIn["installDateTime"], "dd/MM/yyyy HH:mm:ss", Constants.InvariantCulture);
-
-            if (xmlIn["appVersion"] == null)
-                this.appVersion = "";
-            else
-                this.appVersion = xmlIn["appVersion"];
-
-            // The value is "width,height". Each part falls back on its own. Example: "abc,900"
-            // gives 1024 by 900, and three parts give 1024 by 768.
-            if (xmlIn["screenResolution"] == null)
-                this.screenResolution = new Size(1024, 768);
-            else
+            try
             {
-                string[] resolutionParts = xmlIn["screenResolution"].Split(new char[] { ',' });
-                if (resolutionParts.Length != 2)
+                xmlIn.ReadToDescendant("Configuration");
+
+                if (xmlIn["version"] == null)
+                    this.configurationVersion = 1;
+                else
+                    this.configurationVersion = Convert.ToInt32(xmlIn["version"]);
+
+                if (xmlIn["firstRun"] == null)
+                    this.firstRun = false;
+                else
+                    this.firstRun = Convert.ToBoolean(xmlIn["firstRun"]);
+
+                if (xmlIn["showWatchDemo"] == null)
+                    this.showWatchDemo = false;
+                else
+                    this.showWatchDemo = Convert.ToBoolean(xmlIn["showWatchDemo"]);
+
+                // An absent install time becomes the current time, and the next Save stores it.
+                if (xmlIn["installDateTime"] == null)
+                    this.installDateTime = DateTime.Now;
+                else
+                    this.installDateTime = DateTime.ParseExact(xmlIn["installDateTime"], "dd/MM/yyyy HH:mm:ss", Constants.InvariantCulture);
+
+                if (xmlIn["appVersion"] == null)
+                    this.appVersion = "";
+                else
+                    this.appVersion = xmlIn["appVersion"];
+
+                // The value is "width,height". Each part falls back on its own. Example: "abc,900"
+                // gives 1024 by 900, and three parts give 1024 by 768.
+                if (xmlIn["screenResolution"] == null)
                     this.screenResolution = new Size(1024, 768);
                 else
                 {
-                    int width, height;
-                    if (!int.TryParse(resolutionParts[0].Trim(), out width))
-                        width = 1024;
-
-                    if (!int.TryParse(resolutionParts[1].Trim(), out height))
-                        height = 768;
-                    this.screenResolution = new Size(width, height);
-                }
-            }
-
-            if (xmlIn["startupCulture"] == null)
-                this.startupCulture = Constants.DefaultStartupCulture;
-            else
-            {
-                // Only cultures listed in TranslatedLanguages are accepted. Anything else falls
-                // back to the default.
-                if (Constants.TranslatedLanguages.Contains(xmlIn["startupCulture"]))
-                    this.startupCulture = xmlIn["startupCulture"];
-                else
-                    this.startupCulture = Constants.DefaultStartupCulture;
-            }
-            
-            //*** GUI
-
-            //tags frame
-            xmlIn.ReadToDescendant("TagsFrame");
-            this.gui.TagsFrame.width = Convert.ToInt32(xmlIn["width"]);
-            if (xmlIn.ReadToDescendant("Section"))
-            {
-                do
-                {
-                    // The section is added to the list before its buttons are read, so the buttons
-                    // fill the same object.
-                    TagSectionMetaData tagSection = new TagSectionMetaData();
-                    this.gui.TagsFrame.TagSections.Add(tagSection);
-
-                    tagSection.Height = Convert.ToInt32(xmlIn["height"]);
-                    xmlIn.ReadToDescendant("Buttons");
-                    if (xmlIn.ReadToDescendant("Button"))
-                    {
-                        do
-                        {
-                            TagButtonMetaData tagButton = new TagButtonMetaData();
-                            tagSection.TagButtons.Add(tagButton);
-
-                            // The file stores tag IDs. At runtime each button holds a tag index,
-                            // and the tag's reference count is raised once per button.
-                            int tagId = Convert.ToInt32(xmlIn["tagId"]);                            
-
-                            tagButton.tagIndex = OperationsMgrSingleton.Instance.Tags.TagIDToTagIndexDL[tagId];
-                            OperationsMgrSingleton.Instance.Tags.IncreaseRefCount(tagButton.tagIndex);                            
-                        } while (xmlIn.ReadToNextSibling("Button"));
-                        // Closes the Buttons element after its last Button. An empty Buttons
-                        // element is stepped over by Read instead.
-                        xmlIn.ReadEndElement();
-                    }
+                    string[] resolutionParts = xmlIn["screenResolution"].Split(new char[] { ',' });
+                    if (resolutionParts.Length != 2)
+                        this.screenResolution = new Size(1024, 768);
                     else
-                        xmlIn.Read();
-                } while (xmlIn.ReadToNextSibling("Section"));
-            }
+                    {
+                        int width, height;
+                        if (!int.TryParse(resolutionParts[0].Trim(), out width))
+                            width = 1024;
 
-            //scan frame
-            xmlIn.ReadToFollowing("ScanFrame");
-            // The subtree reader keeps the frame's reads inside its element. Closing it moves the
-            // main reader past that element's end.
-            XmlReader xmlScanFrame = xmlIn.ReadSubtree();
-            this.gui.ScanFrame.Read(xmlScanFrame);
-            xmlScanFrame.Close();
+                        if (!int.TryParse(resolutionParts[1].Trim(), out height))
+                            height = 768;
+                        this.screenResolution = new Size(width, height);
+                    }
+                }
 
-            //search frame
-            xmlIn.ReadToFollowing("SearchFrame");
-            XmlReader xmlSearchFrame = xmlIn.ReadSubtree();
-            this.gui.SearchFrame.Read(xmlSearchFrame);
-            xmlSearchFrame.Close();
-
-            //scan settings
-            xmlIn.ReadToFollowing("ScanSettings");
-            // Works on the main reader, because ScanSettings.Read reads attributes only.
-            this.scanSettings.Read(xmlIn);
-
-            //MRU filters
-            xmlIn.ReadToFollowing("MRUFilters");
-            // A filter element without text adds a null entry.
-            if (xmlIn.ReadToDescendant("Filter"))
-            {
-                do
+                if (xmlIn["startupCulture"] == null)
+                    this.startupCulture = Constants.DefaultStartupCulture;
+                else
                 {
-                    this.HistoryFilters.Filters.Add(xmlIn["text"]);
-                } while (xmlIn.ReadToNextSibling("Filter"));
-            }
+                    // Only cultures listed in TranslatedLanguages are accepted. Anything else falls
+                    // back to the default.
+                    if (Constants.TranslatedLanguages.Contains(xmlIn["startupCulture"]))
+                        this.startupCulture = xmlIn["startupCulture"];
+                    else
+                        this.startupCulture = Constants.DefaultStartupCulture;
+                }
+            
+                //*** GUI
 
-            //finish reading Search node
-            xmlIn.ReadEndElement();
-
-            //finish reading Configuration node
-            xmlIn.ReadEndElement();
-
-            // These trailing sections are optional. Each is checked in the order Save writes them,
-            // and each Read moves to the next sibling once its attributes are taken.
-            if (xmlIn.Name == "FirstUseHelp")
-            {
-                this.firstUseHelp.Read(xmlIn);
-                xmlIn.Read();
-            }
-            if (xmlIn.Name == "Updates")
-            {
-                this.updates.Read(xmlIn);
-                xmlIn.Read();
-            }
-            if (xmlIn.Name == "ReachInfo")
-            {
-                this.reachInfo.Read(xmlIn);
-                xmlIn.Read();
-            }
-            if (xmlIn.Name == "Statistics")
-            {
-                this.statistics.Read(xmlIn);
-                xmlIn.Read();
-            }
-            if (xmlIn.Name == "MessagesNotToShowAgain")
-            {
-                if (xmlIn.ReadToDescendant("Message"))
+                //tags frame
+                xmlIn.ReadToDescendant("TagsFrame");
+                this.gui.TagsFrame.width = Convert.ToInt32(xmlIn["width"]);
+                if (xmlIn.ReadToDescendant("Section"))
                 {
                     do
                     {
-                        // int.Parse throws on a missing or non-numeric id.
-                        this.messagesNotToShow.MessageIDs.Add(int.Parse(xmlIn["id"]));
-                    } while (xmlIn.ReadToNextSibling("Message"));
+                        // The section is added to the list before its buttons are read, so the buttons
+                        // fill the same object.
+                        TagSectionMetaData tagSection = new TagSectionMetaData();
+                        this.gui.TagsFrame.TagSections.Add(tagSection);
+
+                        tagSection.Height = Convert.ToInt32(xmlIn["height"]);
+                        xmlIn.ReadToDescendant("Buttons");
+                        if (xmlIn.ReadToDescendant("Button"))
+                        {
+                            do
+                            {
+                                TagButtonMetaData tagButton = new TagButtonMetaData();
+                                tagSection.TagButtons.Add(tagButton);
+
+                                // The file stores tag IDs. At runtime each button holds a tag index,
+                                // and the tag's reference count is raised once per button.
+                                int tagId = Convert.ToInt32(xmlIn["tagId"]);                            
+
+                                tagButton.tagIndex = OperationsMgrSingleton.Instance.Tags.TagIDToTagIndexDL[tagId];
+                                OperationsMgrSingleton.Instance.Tags.IncreaseRefCount(tagButton.tagIndex);                            
+                            } while (xmlIn.ReadToNextSibling("Button"));
+                            // Closes the Buttons element after its last Button. An empty Buttons
+                            // element is stepped over by Read instead.
+                            xmlIn.ReadEndElement();
+                        }
+                        else
+                            xmlIn.Read();
+                    } while (xmlIn.ReadToNextSibling("Section"));
                 }
+
+                //scan frame
+                xmlIn.ReadToFollowing("ScanFrame");
+                // The subtree reader keeps the frame's reads inside its element. Closing it moves the
+                // main reader past that element's end.
+                XmlReader xmlScanFrame = xmlIn.ReadSubtree();
+                this.gui.ScanFrame.Read(xmlScanFrame);
+                xmlScanFrame.Close();
+
+                //search frame
+                xmlIn.ReadToFollowing("SearchFrame");
+                XmlReader xmlSearchFrame = xmlIn.ReadSubtree();
+                this.gui.SearchFrame.Read(xmlSearchFrame);
+                xmlSearchFrame.Close();
+
+                //scan settings
+                xmlIn.ReadToFollowing("ScanSettings");
+                // Works on the main reader, because ScanSettings.Read reads attributes only.
+                this.scanSettings.Read(xmlIn);
+
+                //MRU filters
+                xmlIn.ReadToFollowing("MRUFilters");
+                // A filter element without text adds a null entry.
+                if (xmlIn.ReadToDescendant("Filter"))
+                {
+                    do
+                    {
+                        this.HistoryFilters.Filters.Add(xmlIn["text"]);
+                    } while (xmlIn.ReadToNextSibling("Filter"));
+                }
+
+                //finish reading MRUFilters node; an empty one is a single element with no end tag
                 xmlIn.Read();
+
+                //finish reading Search node
+                xmlIn.ReadEndElement();
+
+                // These trailing sections are optional. Each is checked in the order Save writes them,
+                // and each Read moves to the next sibling once its attributes are taken.
+                if (xmlIn.Name == "FirstUseHelp")
+                {
+                    this.firstUseHelp.Read(xmlIn);
+                    xmlIn.Read();
+                }
+                if (xmlIn.Name == "Updates")
+                {
+                    this.updates.Read(xmlIn);
+                    xmlIn.Read();
+                }
+                if (xmlIn.Name == "ReachInfo")
+                {
+                    this.reachInfo.Read(xmlIn);
+                    xmlIn.Read();
+                }
+                if (xmlIn.Name == "Statistics")
+                {
+                    this.statistics.Read(xmlIn);
+                    xmlIn.Read();
+                }
+                if (xmlIn.Name == "MessagesNotToShowAgain")
+                {
+                    if (xmlIn.ReadToDescendant("Message"))
+                    {
+                        do
+                        {
+                            // int.Parse throws on a missing or non-numeric id.
+                            this.messagesNotToShow.MessageIDs.Add(int.Parse(xmlIn["id"]));
+                        } while (xmlIn.ReadToNextSibling("Message"));
+                    }
+                    xmlIn.Read();
+                }
             }
-            xmlIn.Close();
+            finally
+            {
+                xmlIn.Close();
+            }
 
 
             return true;

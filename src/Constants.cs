@@ -229,9 +229,15 @@ namespace ScanNTagApplication
 				return path; // Default path
 
 			System.Xml.XmlReader reader = XmlReader.Create( xmlPath, DefaultXmlReaderSettings );
-			reader.ReadToDescendant( "DataAndConfigurationRoot" );
-			path = reader[ "path" ];
-			reader.Close();
+			try
+			{
+				reader.ReadToDescendant( "DataAndConfigurationRoot" );
+				path = reader[ "path" ];
+			}
+			finally
+			{
+				reader.Close();
+			}
 			return path;
 		}
 		#endregion

@@ -76,7 +76,7 @@ namespace ScanNTagApplication
             }
             set
             {
-                configurationChanged = true;
+                configurationChanged = value;
             }
         }
 
@@ -305,8 +305,13 @@ namespace ScanNTagApplication
                 // retry rewrites all four temporary files from the start.
                 while (!saveCompleted)
                 {
+                    // Defines successful save
+                    string finishedTmpPath = ConstantsSignleton.Instance.ConfigurationPath + "\\Finished.tmp";
                     try
                     {
+                        // A marker left by a failed earlier pass no longer vouches for the
+                        // temporary files that this pass rewrites.
+                        Utilities.DeleteIfExists(finishedTmpPath, false);
 
                         // Start writing to XML files. Write them to temporary files.
                         configuration.Save("tmp");
@@ -315,8 +320,6 @@ namespace ScanNTagApplication
                         packages.Save("tmp");
 
 
-                        // Defines successful save
-                        string finishedTmpPath = ConstantsSignleton.Instance.ConfigurationPath + "\\Finished.tmp";
                         // This zero-length file is the commit point. It must exist before the
                         // first rename, so that a crash during the renames is completed by
                         // RecoverXMLFilesIfNeeded and not rolled back.
@@ -345,6 +348,7 @@ namespace ScanNTagApplication
 
                         // No exceptions? save completed
                         saveCompleted = true;
+                        this.configurationChanged = false;
                     }
                     catch
                     {
@@ -362,9 +366,7 @@ namespace ScanNTagApplication
             }
             finally
             {
-                // This runs on success and on Cancel alike, so a cancelled save still clears the
-                // changed flag.
-                this.configurationChanged = false;
+                // A cancelled save keeps the changed flag, so the data is saved again later.
                 InMiddleOfSaveAll = false;
             }
         } //public void SaveAll

@@ -555,8 +555,8 @@ namespace ScanNTagApplication
                 
                 if (deletedFile.name != "STScanned.tif")
                 {
-                    // The name leaves the index even if deleting the file below fails; that file
-                    // then stays active in the package.
+                    // The name leaves the index here and comes back if deleting the file below
+                    // fails; that file then stays active in the package.
                     if (fileNameToFileIndexDSL.DeleteKeyValue(deletedFile.name, deletedFile.fileIndex) == false)
                         throw new System.ArgumentException("file name : '" + deletedFile.name + "' (index: " + deletedFile.fileIndex +
                                                            ") doestn't exist!");
@@ -571,6 +571,8 @@ namespace ScanNTagApplication
                 catch
                 {
                     // A file that cannot be deleted is left in the package and is not counted.
+                    if (deletedFile.name != "STScanned.tif")
+                        fileNameToFileIndexDSL.AddData(deletedFile.name, deletedFile.fileIndex);
                     continue;
                 }
                 deletedFile.activeRecord = false;
@@ -625,8 +627,8 @@ namespace ScanNTagApplication
                 foreach (int i in currentPackage.files)
                 {
                     FileMetaData file = filesList[i];
-                    // This check is case-sensitive, unlike FilesContainDuplicates.
-                    if (file.name == Path.GetFileName(newFilePath.filePath))
+                    // Ignores case, like FilesContainDuplicates.
+                    if (string.Compare(file.name, Path.GetFileName(newFilePath.filePath), true) == 0)
                         throw new System.Exception("File name '" + file.name + "' already exists in package!");
                 }
             }
@@ -640,13 +642,21 @@ namespace ScanNTagApplication
                 FileInfo n = new FileInfo(newFilePath.filePath);
 
                 FileMetaData newFile = new FileMetaData();
-                filesList.Add(newFile);
                 newFile.name = Path.GetFileName(newFilePath.filePath);
                 currentPackage.DLfilePath = newFilePath.filePath;
                 newFile.modifiedDate = n.LastWriteTime;
                 // Size is kept in kilobytes, rounded up; 1025 bytes gives 2.
                 newFile.size = (int)Math.Ceiling((double)((double)n.Length / 1024));
                 newFile.packageIndex = packageIndex;
+
+                // Copy file; the record below is added only once the copy is there.
+                string newFilePathName = currentPackage.GetPath() + "\\" + currentPackage.GetExtendedFileName(newFile);
+
+                // Any existing file at the target path is replaced.
+                Utilities.DeleteIfExists(newFilePathName, true);
+                File.Copy(newFilePath.filePath, newFilePathName);
+
+                filesList.Add(newFile);
                 // The file is appended, so its index is the last position in filesList.
                 newFile.fileIndex = filesList.Count - 1;
 
@@ -655,13 +665,7 @@ namespace ScanNTagApplication
                 // Add filename to list
                 if (newFile.name != "STScanned.tif")
                     fileNameToFileIndexDSL.AddData(newFile.name, newFile.fileIndex);
-
-                // Copy file
-                string newFilePathName = currentPackage.GetPath() + "\\" + currentPackage.GetExtendedFileName(newFile);
-
-                // Any existing file at the target path is replaced.
-                Utilities.DeleteIfExists(newFilePathName, true);
-                File.Copy(newFilePath.filePath, newFilePathName);
+                packagesFreq.Update(currentPackage, 1);
 
                 // Delete file if checkbox for delete file is on
                 if (newFilePath.deleteOriginal)
@@ -684,9 +688,6 @@ namespace ScanNTagApplication
                 }
             }
 
-            // Counts every requested file, since a failed copy throws before this line.
-            packagesFreq.Update(currentPackage, newFiles.Count);
-            
             return true;
         }
 

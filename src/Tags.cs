@@ -54,36 +54,42 @@ namespace ScanNTagApplication
             // Reads Tags.xml only; Save writes to "Tags." plus the suffix, so another suffix is
             // not read back here.
             XmlReader reader = XmlReader.Create(filePath, ConstantsSignleton.Instance.DefaultXmlReaderSettings);
-            reader.ReadToDescendant("Tags");
-            //<Tags version="1"
-            if (reader["version"] == null)
-                configurationVersion = 1;
-            else
-                configurationVersion = Convert.ToInt32(reader["version"]);
-
-            // Load all tags
-            reader.ReadToDescendant("Tag");
-            tagsList.Capacity = 50;
-
-            // Expects at least one Tag element; with none the loop still adds one tag built from
-            // whatever node the reader is on.
-            do
+            try
             {
-                Tag newTag = new Tag();
-                newTag.name = reader["name"];
-                // A missing "id" attribute converts to 0, so that tag takes the "Not Tagged" name.
-                newTag.ID = Convert.ToInt32(reader["id"]);
+                reader.ReadToDescendant("Tags");
+                //<Tags version="1"
+                if (reader["version"] == null)
+                    configurationVersion = 1;
+                else
+                    configurationVersion = Convert.ToInt32(reader["version"]);
 
-                tagsList.Add(newTag);
+                // Load all tags
+                reader.ReadToDescendant("Tag");
+                tagsList.Capacity = 50;
 
-                // ID 0 always takes the "Not Tagged" name, whatever the file says.
-                if (newTag.ID == 0)
+                // Expects at least one Tag element; with none the loop still adds one tag built from
+                // whatever node the reader is on.
+                do
                 {
-                    newTag.name = "Not Tagged";
+                    Tag newTag = new Tag();
+                    newTag.name = reader["name"];
+                    // A missing "id" attribute converts to 0, so that tag takes the "Not Tagged" name.
+                    newTag.ID = Convert.ToInt32(reader["id"]);
+
+                    tagsList.Add(newTag);
+
+                    // ID 0 always takes the "Not Tagged" name, whatever the file says.
+                    if (newTag.ID == 0)
+                    {
+                        newTag.name = "Not Tagged";
+                    }
                 }
+                while (reader.ReadToNextSibling("Tag"));
             }
-            while (reader.ReadToNextSibling("Tag"));
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             // Must run after the list is complete, since the indices map IDs and names to
             // positions in tagsList.

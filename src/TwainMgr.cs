@@ -160,47 +160,53 @@ namespace ScanNTagApplication
 
                 device.Open();
 
-                device.ModalAcquire = true;
-                device.HideInterface = showTwainGUI;
-
-                // The feeder is enabled only when the device reports one and the settings ask for
-                // it. AutoFeed follows that result.
-                bool isAutoFeeder = device.QueryCapability(DeviceCapability.AutomaticFeeder, false);
-                device.DocumentFeeder.Enabled = isAutoFeeder && OperationsMgrSingleton.Instance.Configuration.ScanSettings.ADF;
-                device.DocumentFeeder.AutoFeed = device.DocumentFeeder.Enabled;
-
-                // Settings are pushed only when the driver UI is hidden. With the UI shown, the
-                // user picks them in the driver.
-                if (showTwainGUI)
+                try
                 {
-                    device.FrameSize = StaticFrameSizeType.A4;
-                    device.Resolution = new TwainResolution((float)scanSettings.DPI, (float)scanSettings.DPI);
-                    device.Threshold = (float)scanSettings.bwThreshold;
+                    device.ModalAcquire = true;
+                    device.HideInterface = showTwainGUI;
 
-                    switch (scanSettings.scanColor)
+                    // The feeder is enabled only when the device reports one and the settings ask for
+                    // it. AutoFeed follows that result.
+                    bool isAutoFeeder = device.QueryCapability(DeviceCapability.AutomaticFeeder, false);
+                    device.DocumentFeeder.Enabled = isAutoFeeder && OperationsMgrSingleton.Instance.Configuration.ScanSettings.ADF;
+                    device.DocumentFeeder.AutoFeed = device.DocumentFeeder.Enabled;
+
+                    // Settings are pushed only when the driver UI is hidden. With the UI shown, the
+                    // user picks them in the driver.
+                    if (showTwainGUI)
                     {
-                        case ScanSettings.ScanColor.BlackAndWhite:
-                            device.PixelType = ImagePixelType.BlackAndWhite;
-                            device.BitDepth = 1;
-                            break;
-                        case ScanSettings.ScanColor.Grayscale:
-                            device.PixelType = ImagePixelType.Grayscale;
-                            device.BitDepth = 8;
-                            break;
-                        case ScanSettings.ScanColor.Color:
-                            device.PixelType = ImagePixelType.Color;
-                            device.BitDepth = 24;
-                            break;
-                        default:
-                            device.PixelType = ImagePixelType.Grayscale;
-                            device.BitDepth = 8;
-                            break;
+                        device.FrameSize = StaticFrameSizeType.A4;
+                        device.Resolution = new TwainResolution((float)scanSettings.DPI, (float)scanSettings.DPI);
+                        device.Threshold = (float)scanSettings.bwThreshold;
 
+                        switch (scanSettings.scanColor)
+                        {
+                            case ScanSettings.ScanColor.BlackAndWhite:
+                                device.PixelType = ImagePixelType.BlackAndWhite;
+                                device.BitDepth = 1;
+                                break;
+                            case ScanSettings.ScanColor.Grayscale:
+                                device.PixelType = ImagePixelType.Grayscale;
+                                device.BitDepth = 8;
+                                break;
+                            case ScanSettings.ScanColor.Color:
+                                device.PixelType = ImagePixelType.Color;
+                                device.BitDepth = 24;
+                                break;
+                            default:
+                                device.PixelType = ImagePixelType.Grayscale;
+                                device.BitDepth = 8;
+                                break;
+
+                        }
                     }
+                    // ModalAcquire is set, so images arrive through ImageAcquired before Close runs.
+                    device.Acquire();
                 }
-                // ModalAcquire is set, so images arrive through ImageAcquired before Close runs.
-                device.Acquire();
-                device.Close();
+                finally
+                {
+                    device.Close();
+                }
             }
         }
 
@@ -246,6 +252,8 @@ namespace ScanNTagApplication
                 // Page 0 is written fresh and every later page is appended (third argument true),
                 // so one session builds one multi-page file.
                 Utilities.SaveImageToFile(image, filePath, acquistionPage > 0);
+                image.Dispose();
+                e.Image.Dispose();
 
                 AcquisitionFinishedSuccessfully = true;
             }
@@ -253,8 +261,10 @@ namespace ScanNTagApplication
 
         void acquisition_AsynchronousException(object sender, AsynchronousExceptionEventArgs e)
         {
-            // Closes the device on any asynchronous acquisition error.
+            // Closes the device on any asynchronous acquisition error, and the scan counts as
+            // failed.
             device.Close();
+            AcquisitionFinishedSuccessfully = false;
         }
     }
 

@@ -376,22 +376,23 @@ namespace ScanNTagApplication
                 if (IsDeveloper)
                     url += "&dev=1";
                 WebRequest req = WebRequest.Create(url);
-                WebResponse response = req.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                BinaryReader readStream = new BinaryReader(responseStream, System.Text.Encoding.ASCII);
-
-                int returnedBytes_1 = 0;
-                while ((returnedBytes_1 = readStream.Read(receiveBuff, returnedBytes,
-                    receiveBuff.Length - returnedBytes)) > 0)
+                using (WebResponse response = req.GetResponse())
                 {
-                    returnedBytes = returnedBytes + returnedBytes_1;
-                    if (returnedBytes == receiveBuff.Length)
-                        break;
-                }
+                    Stream responseStream = response.GetResponseStream();
+                    BinaryReader readStream = new BinaryReader(responseStream, System.Text.Encoding.ASCII);
+
+                    int returnedBytes_1 = 0;
+                    while ((returnedBytes_1 = readStream.Read(receiveBuff, returnedBytes,
+                        receiveBuff.Length - returnedBytes)) > 0)
+                    {
+                        returnedBytes = returnedBytes + returnedBytes_1;
+                        if (returnedBytes == receiveBuff.Length)
+                            break;
+                    }
                 
-                readStream.Close();
-                responseStream.Close();
-                response.Close();
+                    readStream.Close();
+                    responseStream.Close();
+                }
             }
             catch (Exception)
             {
@@ -414,19 +415,25 @@ namespace ScanNTagApplication
             // loop through the source file names adding them to the destinatino file
             TiffFile outTiff = new TiffFile();
             List<Stream> streams = new List<Stream>(files.Count);
-            foreach (string srcFile in files)
+            try
             {
-                TiffFile srcTiff = new TiffFile();
-                Stream st=new FileStream(srcFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-                streams.Add(st);
-                srcTiff.Read(st);
-                foreach (TiffDirectory dir in srcTiff.Images)
-                    outTiff.Images.Add(dir);
-            }
+                foreach (string srcFile in files)
+                {
+                    TiffFile srcTiff = new TiffFile();
+                    Stream st=new FileStream(srcFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    streams.Add(st);
+                    srcTiff.Read(st);
+                    foreach (TiffDirectory dir in srcTiff.Images)
+                        outTiff.Images.Add(dir);
+                }
 
-            outTiff.Save(outFile);
-            foreach (Stream st in streams)
-                st.Dispose();
+                outTiff.Save(outFile);
+            }
+            finally
+            {
+                foreach (Stream st in streams)
+                    st.Dispose();
+            }
 
             streams.Clear();
             
@@ -469,19 +476,25 @@ namespace ScanNTagApplication
             TiffFile destFile = new TiffFile();
             // open source file
             Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-            sorceFile.Read(stream);
-
-            for (int i = 0; i < sorceFile.Images.Count; i++)
+            try
             {
-                if (pages.IndexOf(i) == -1)
-                {
-                    destFile.Images.Add(sorceFile.Images[i]);
-                    rv++;
-                }
-            }
+                sorceFile.Read(stream);
 
-            destFile.Save(tempFilePathOut);
-            stream.Dispose();
+                for (int i = 0; i < sorceFile.Images.Count; i++)
+                {
+                    if (pages.IndexOf(i) == -1)
+                    {
+                        destFile.Images.Add(sorceFile.Images[i]);
+                        rv++;
+                    }
+                }
+
+                destFile.Save(tempFilePathOut);
+            }
+            finally
+            {
+                stream.Dispose();
+            }
 
             DeleteIfExists(filePath, false);
             File.Move(tempFilePathOut, filePath);
@@ -654,9 +667,13 @@ namespace ScanNTagApplication
             FileStream fLoad;
             try             
             {
-                fLoad = new FileStream(filePath, FileMode.Open);
+                fLoad = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             }
             catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
             {
                 return false;
             }
@@ -673,8 +690,11 @@ namespace ScanNTagApplication
             {
                 // the file to load was an invalid image. real verification should go here if more ImageTypes will be supported.
             }
+            finally
+            {
+                fLoad.Close();
+            }
 
-            fLoad.Close();
             return validImage;
         }
 
@@ -690,7 +710,7 @@ namespace ScanNTagApplication
             FileStream fLoad;
             try
             {
-                fLoad = new FileStream(filePath, FileMode.Open);
+                fLoad = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             }
             catch (IOException)
             {
@@ -712,7 +732,8 @@ namespace ScanNTagApplication
             return src.TotalImages;
         }
 
-        // saves image to a file - the function decides what exact format to use based on available data
+        // saves image to a file - the function decides what exact format to use based on available data;
+        // the image stays the caller's, as the viewer's own image is saved too
         public static void SaveImageToFile(AtalaImage img, string filePath, bool append)
         {
             AtalaImage outImage;
@@ -720,7 +741,6 @@ namespace ScanNTagApplication
             if (img.PixelFormat == PixelFormat.Pixel8bppIndexed)
             {
                 outImage = img.GetChangedPixelFormat(PixelFormat.Pixel8bppGrayscale);
-                img.Dispose();
             }
             else
                 outImage = img;
@@ -737,6 +757,8 @@ namespace ScanNTagApplication
                 encoder.JpegQuality = OperationsMgrSingleton.Instance.Configuration.ScanSettings.jpegQuality;
                 outImage.Save(filePath, encoder, null);
             }
+            if (outImage != img)
+                outImage.Dispose();
         }
 
         // replaces an image inside a TIFF file
@@ -765,8 +787,14 @@ namespace ScanNTagApplication
                 Path.GetFileNameWithoutExtension(sourceTiff), DateTime.Now, DateTime.Now);
             encoder.SizeMode = PdfPageSizeMode.UsePageSize;
 
-            encoder.Save(stream, images, null);
-            stream.Close();
+            try
+            {
+                encoder.Save(stream, images, null);
+            }
+            finally
+            {
+                stream.Close();
+            }
 
         }
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
@@ -38,6 +39,35 @@ namespace ScanNTagApplication.Tests
             Assert.Equal(finished, OM.Tags.TagNameToTagIndexDL.IsKeyExists("Bill"));
             Assert.NotEqual(finished, OM.Tags.TagNameToTagIndexDL.IsKeyExists("Invoice"));
             Assert.Empty(Directory.GetFiles(cfg, "*.tmp"));
+        }
+
+        [Fact]
+        public void ASaveThatFailsAndIsCancelledStaysPendingAndLeavesNoCommitMarker()
+        {
+            TestSupport.FreshData();
+            string cfg = TestSupport.ConfigurationPath, tags = Path.Combine(cfg, "Tags.tmp");
+            OM.Tags.CreateNewTag("Invoice");
+            // The first pass fails at a rename, after its commit marker; the retry fails while it
+            // rewrites the temporary files, and the user cancels.
+            File.Delete(Path.Combine(cfg, "General.xml"));
+            Directory.CreateDirectory(Path.Combine(cfg, "General.xml"));
+            TestSupport.RunUI(() =>
+            {
+                using (DialogAnswerer dlg = new DialogAnswerer(f =>
+                {
+                    if (Directory.Exists(tags))
+                        return DialogResult.Cancel;
+                    File.Delete(tags);
+                    Directory.CreateDirectory(tags);
+                    return DialogResult.Retry;
+                }))
+                {
+                    OM.SaveAll();
+                    Assert.Equal(2, dlg.Seen.Count);
+                }
+            });
+            Assert.True(OM.ConfigurationChanged);
+            Assert.False(File.Exists(Path.Combine(cfg, "Finished.tmp")));
         }
 
         [Theory]

@@ -40,6 +40,12 @@ namespace ScanNTagApplication.Tests
                     File.WriteAllText(own, "x");
                     Assert.Equal(new[] { c }, PackageData.Attach(frm, c, b, st, own));
                     Assert.Equal(3, dlg.Seen.Count);
+                    // The package itself refuses a name that differs only in case, and keeps its file.
+                    PackageTransaction upper = new PackageTransaction();
+                    upper.NewFilePaths.Add(new NewFilePath(PackageData.UserFile("B.TXT", "other"), false));
+                    upper.TagsIndices.AddRange(p.tags);
+                    Assert.ThrowsAny<Exception>(() => OM.Packages.UpdatePackage(p, upper));
+                    Assert.Equal("x", File.ReadAllText(p.GetPath() + "\\COL" + p.ID + "_b.txt"));
                     Assert.Equal(new[] { "Invoice March.txt", "b.txt", "c.txt" }, PackageData.FileNames(p));
                     Assert.True(p.files.All(i => File.Exists(p.GetPath() + "\\" + p.GetExtendedFileName(OM.Packages.FilesList[i]))));
                     Assert.Equal(4, TestSupport.Field<ListView>(frm, "lstvFiles").Items.Count);

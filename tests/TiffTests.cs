@@ -53,6 +53,13 @@ namespace ScanNTagApplication.Tests
             Assert.True(Utilities.CreatePartialTiff(a, new List<int> { 2, 0 }, part));
             Assert.Equal(new[] { 130, 210 }, PageFiles.Widths(part));
             Assert.False(Utilities.CreatePartialTiff(Path.Combine(TestSupport.Root, "none.tif"), new List<int> { 0 }, part));
+            // An 8-bit indexed page, such as the viewer's own, is saved and stays its caller's to use.
+            using (AtalaImage indexed = new AtalaImage(140, 280, PixelFormat.Pixel8bppIndexed))
+            {
+                Utilities.SaveImageToFile(indexed, part, true);
+                Assert.Equal(new[] { 130, 210, 140 }, PageFiles.Widths(part));
+                Assert.Equal(140, indexed.Width);
+            }
 
             string pdf = Path.Combine(TestSupport.Root, "a.pdf");
             Utilities.ConvertTiffToPdf(a, pdf);
