@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 namespace ScanNTagApplication
 {
     /// <summary>
-    /// kernel32 global memory calls used by DataObjectEx for the HGLOBAL it hands to the shell.
+    /// kernel32 global memory calls used by DataObjectEx for the HGLOBAL it hands to the shell,
+    /// and the ole32 call that frees the storage medium of an attachment dropped from Outlook.
     /// </summary>
     internal static class NativeMethods
     {
@@ -16,5 +17,8 @@ namespace ScanNTagApplication
 
         [DllImport("kernel32.dll", ExactSpelling = true)]
         public static extern IntPtr GlobalFree(HandleRef handle);
+
+        [DllImport("ole32.dll")]
+        public static extern void ReleaseStgMedium(ref System.Runtime.InteropServices.ComTypes.STGMEDIUM pmedium);
     }
 }

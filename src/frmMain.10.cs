@@ -516,6 +516,9 @@ namespace ScanNTagApplication
 			{
 				//	free the unmanaged memory that we allocated for the VT_I8 value
 				Marshal.FreeHGlobal(ip);
+				//	release the stream and the storage medium that GetData handed over
+				Marshal.ReleaseComObject(istream);
+				NativeMethods.ReleaseStgMedium(ref medium);
 			}
 			return m_memStream;
 		}

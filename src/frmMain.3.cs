@@ -453,7 +453,8 @@ namespace ScanNTagApplication
             }
             catch
             {
-                 
+                pnlCannotDisplayFile.Visible = true;
+                pnlCannotDisplayFile.BringToFront();
             }
             workspaceViewer1.AutoUpdate = true;
 
@@ -1176,8 +1177,11 @@ namespace ScanNTagApplication
             {
                 // The extension key names a file type class, and that class's default value is its
                 // description. A missing key throws and falls to the generic text.
-                string fileName = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(Path.GetExtension(extention)).GetValue("").ToString();
-                return Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileName).GetValue("").ToString();
+                string fileName;
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(Path.GetExtension(extention)))
+                    fileName = key.GetValue("").ToString();
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileName))
+                    return key.GetValue("").ToString();
             }
             catch
             {

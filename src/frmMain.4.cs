@@ -30,10 +30,11 @@ namespace ScanNTagApplication {
         {
             // The extension is taken from the stored name, so the user edits only the base name
             // and the extension is always kept.
-            string newName = e.Label + Path.GetExtension(((FileMetaData) lstvFiles.Items[e.Item].Tag).name);
+            FileMetaData fileMetaData = lstvFiles.Items[e.Item].Tag as FileMetaData;
+            string newName = fileMetaData == null ? null : e.Label + Path.GetExtension(fileMetaData.name);
             // Label is null when the user leaves the edit without changing the text; cancelling
-            // keeps the item as it was.
-            if (e.Label == null)
+            // keeps the item as it was. Only a row holding a file of the package can be renamed.
+            if (e.Label == null || fileMetaData == null)
             {
                 e.CancelEdit = true;
             }
@@ -47,7 +48,6 @@ namespace ScanNTagApplication {
             }
             else
             {
-                FileMetaData fileMetaData = lstvFiles.Items[e.Item].Tag as FileMetaData;
                 KeyValuePair<FileMetaData,string> pair = new KeyValuePair<FileMetaData,string>(fileMetaData, newName);
                 try
                 {
@@ -331,9 +331,7 @@ namespace ScanNTagApplication {
 					continue;
 				if (!ValidName(tag, false))
 					continue;
-				// The untagged check compares the untrimmed keyword, so " Untagged" with a leading
-				// space is not caught here.
-				if (!AllowUntagged && (kw.ToLower() == this.untaggedButton.Text.ToLower()))
+				if (!AllowUntagged && (tag.ToLower() == this.untaggedButton.Text.ToLower()))
 					continue;
                 bool tagNameExists = this.TagNameExists(tag);
 				if (CreateIfTagNotExist && !tagNameExists)

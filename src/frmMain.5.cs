@@ -168,6 +168,8 @@ namespace ScanNTagApplication
 						UpdateSelectedFileZoom(ZoomModes.FitBest);
 						frmFirstUseHelp.CheckNeedForFirstUseHelp("FirstUseScan");
 					}
+					else
+						return false;
 				}
 				else if (scanTabState == Constants.ScanTabState.ExistingPackage)
 				{
@@ -832,7 +834,14 @@ namespace ScanNTagApplication
 			}
 			catch
 			{ return false; }
-			return AddSingleImageToPackage(img, destPage);
+			try
+			{
+				return AddSingleImageToPackage(img, destPage);
+			}
+			finally
+			{
+				img.Dispose();
+			}
 		}
 		bool AddSingleImageToPackage(AtalaImage img, int targetPageIndex)
 		{

@@ -429,7 +429,7 @@ public partial class frmMain : Form
         if (workspaceViewer1.Images.Current == null) return;
         // save the zoom value with no scrolling
         PageMetaData pageMeta = (lstvFiles.SelectedItems[0].Tag as FileMetaData).GetViewingInfo(displayedImageInfo.displayedPage);
-        (lstvFiles.SelectedItems[0].Tag as FileMetaData).SetViewingInfo(displayedImageInfo.displayedPage, (byte)Math.Round(workspaceViewer1.Zoom * 100), pageMeta.ScrollX, pageMeta.ScrollY);
+        (lstvFiles.SelectedItems[0].Tag as FileMetaData).SetViewingInfo(displayedImageInfo.displayedPage, (byte)Math.Min(255, Math.Round(workspaceViewer1.Zoom * 100)), pageMeta.ScrollX, pageMeta.ScrollY);
     }
     private void workspaceViewer1_ScrollChanged(object sender, Atalasoft.Imaging.WinControls.ScrollEventArgs e)
     {

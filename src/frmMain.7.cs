@@ -496,7 +496,13 @@ namespace ScanNTagApplication
                     CustomMessageBox(GRN("EmailingProblem"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 // Try to remove the directory, this is best effort
-                Directory.Delete(emailAttachmentDirectory, true);
+                try
+                {
+                    Directory.Delete(emailAttachmentDirectory, true);
+                }
+                catch
+                {
+                }
             }
             finally
             {

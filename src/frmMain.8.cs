@@ -394,10 +394,9 @@ namespace ScanNTagApplication
             // justEntered so the MouseDown that follows selects again, because the click would
             // otherwise replace the selection with the caret.
             if (!(sender as ACTextBox).MouseDownFocusing)
-            {
                 (sender as ACTextBox).SelectAll();
+            else
                 justEntered = true;
-            }
 
 
         }

@@ -75,6 +75,7 @@ namespace ScanNTagApplication
                 Graphics imgGr = newImage.GetGraphics();
                 Rectangle destRectangle1 = new Rectangle(0, 0, selectionBounds.Width, selectionBounds.Height);
                 workspaceViewer1.Image.Draw(imgGr, destRectangle1, selectionBounds);
+                imgGr.Dispose();
 
                 CopyImageToClipboard(newImage);
                 newImage.Dispose();
@@ -164,9 +165,9 @@ namespace ScanNTagApplication
                 // A file with this name is placed on the clipboard as Clipboard.tif instead.
                 if (fmd.name == "STScanned.tif") tmpFile = tempDirPath + @"\Clipboard.tif";
 
-                // Overwrites any earlier temp copy with the same name, so two selected files
-                // sharing a name leave only the last one's content while both paths stay in the
-                // list.
+                // A name already taken by an earlier file of this copy, as Clipboard.tif can be,
+                // gets the file's position in front, so each file keeps its own copy.
+                if (Array.IndexOf(files, tmpFile) >= 0) tmpFile = tempDirPath + @"\" + i + "_" + Path.GetFileName(tmpFile);
                 File.Copy(srcFilePath, tmpFile, true);
                 files[i++] = tmpFile;
                 clipboardFiles.Add(tmpFile);

@@ -48,10 +48,17 @@ namespace ScanNTagApplication
                         bool oldNamefileExists = File.Exists(oldNamefilePathName);
                         bool newNamefileExists = File.Exists(newNamefilePathName);
                         // When both names exist, the new-named copy is deleted so the move below
-                        // does not fail on an existing target. The old-named file wins.
+                        // does not fail on an existing target. The old-named file wins; a copy that
+                        // cannot be deleted makes the move fail, and the file keeps its old name.
                         if (oldNamefileExists && newNamefileExists)
                         {
-                            File.Delete(newNamefilePathName);
+                            try
+                            {
+                                File.Delete(newNamefilePathName);
+                            }
+                            catch
+                            {
+                            }
                             newNamefileExists = false;
                         }
 

@@ -199,8 +199,9 @@ namespace ScanNTagApplication
             else
             {
                 // A worked case: a frame width of 300 and a button width of 110 with a 2-pixel
-                // margin give 2 buttons per line, so 5 buttons need 3 lines.
-                int buttonsPerLine = splSections.SplitterDistance / (untaggedButton.Width + untaggedButton.Margin.Horizontal);
+                // margin give 2 buttons per line, so 5 buttons need 3 lines. A frame narrower
+                // than one button still holds one per line.
+                int buttonsPerLine = Math.Max(1, splSections.SplitterDistance / (untaggedButton.Width + untaggedButton.Margin.Horizontal));
                 int linesOfButtons = numButtons / buttonsPerLine;
                 if (numButtons % buttonsPerLine != 0)
                     linesOfButtons++;

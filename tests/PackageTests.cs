@@ -116,8 +116,11 @@ namespace ScanNTagApplication.Tests
                 using (frmMain frm = TestSupport.ShowMainForm())
                 using (DialogAnswerer dlg = new DialogAnswerer(f => PackageData.Answer(f, "Scan1", DialogResult.Yes)))
                 {
-                    PackageMetaData p = PackageData.NewPackage(frm, "a.txt", "b.txt");
                     ListView files = TestSupport.Field<ListView>(frm, "lstvFiles");
+                    LabelEditEventArgs scanned = new LabelEditEventArgs(0, "x");
+                    TestSupport.Call(frm, "lstvFiles_AfterLabelEdit", files, scanned);
+                    Assert.True(scanned.CancelEdit);
+                    PackageMetaData p = PackageData.NewPackage(frm, "a.txt", "b.txt");
                     LabelEditEventArgs taken = new LabelEditEventArgs(1, "b"), free = new LabelEditEventArgs(1, "renamed");
                     TestSupport.Call(frm, "lstvFiles_AfterLabelEdit", files, taken);
                     TestSupport.Call(frm, "lstvFiles_AfterLabelEdit", files, free);
@@ -141,6 +144,14 @@ namespace ScanNTagApplication.Tests
                     PackageData.Select(files, files.Items[0].Text);
                     TestSupport.Call(frm, "ImportFilesArray", new[] { png }, false);
                     Assert.Contains("STScanned.tif", PackageData.FileNames(p));
+                    // The scanned pages go to the clipboard as Clipboard.tif, beside a file of that name.
+                    PackageData.Attach(frm, PackageData.UserFile("Clipboard.tif", "mine"));
+                    foreach (ListViewItem item in files.Items)
+                        item.Selected = item.Index == 0 || item.Text == "Clipboard";
+                    TestSupport.Call(frm, "PerformCopyToClipboard_FilesInFocus", false);
+                    string[] copied = (string[])Clipboard.GetData(DataFormats.FileDrop);
+                    Assert.Equal(2, copied.Distinct().Count());
+                    Assert.Single(copied, f => File.ReadAllText(f) == "mine");
                     PackageData.Select(files, files.Items[0].Text);
                     TestSupport.Call(frm, "cmnuFileSaveAsAttachment_Click", null, EventArgs.Empty);
                     Assert.Contains("Scan1.tif", PackageData.FileNames(p));

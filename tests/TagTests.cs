@@ -192,6 +192,8 @@ namespace ScanNTagApplication.Tests
                     Assert.Null(Button(frm, "Invoice"));
                     Assert.Equal(new[] { "Bill", "Invoice" }, TagNames(p));
 
+                    // A frame narrower than a button still fits the sections, one button a line.
+                    TestSupport.Field<SplitContainer>(frm, "splSections").SplitterDistance = 30;
                     TestSupport.Call(frm, "newSectionToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.Equal(2, TestSupport.Field<List<ToolStrip>>(frm, "tagSectionStrips").Count);
                 }

@@ -125,6 +125,10 @@ namespace ScanNTagApplication.Tests
                     Assert.InRange(viewer.Zoom * 1500, w - 25, w + 1);
                     Click(frm, "fitHeightToolStripMenuItem_Click");
                     Assert.InRange(viewer.Zoom * 3000, h - 25, h + 2);
+                    // The narrow page fitted to the width is kept at the largest zoom a page stores.
+                    Click(frm, "butNextPage_Click");
+                    Click(frm, "fitWidthToolStripMenuItem_Click");
+                    Assert.Equal(255, fmd.GetViewingInfo(1).Zoom);
                 }
             });
         }
