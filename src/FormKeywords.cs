@@ -93,7 +93,7 @@ namespace ScanNTagApplication
                 return;
             }
 
-            mainFrm.RenameTagFromKeywordsForm(lstvKeywords.FocusedItem.Text, lstvKeywords.FocusedItem);
+            mainFrm.RenameTagFromKeywordsForm(lstvKeywords.SelectedItems[0].Text, lstvKeywords.SelectedItems[0]);
             // The list sorts ascending, so a renamed item must be re-sorted to move to its new
             // position.
             lstvKeywords.Sort();

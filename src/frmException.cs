@@ -20,25 +20,28 @@ namespace ScanNTagApplication {
 	
 		private void GenerateReportXML( string filePath ) {	
 			XmlWriter writer = XmlWriter.Create( filePath, ConstantsSignleton.Instance.DefaultXmlWriterSettings );		
-			writer.WriteStartDocument();
-			writer.WriteStartElement( "Exception" );
+			try {
+				writer.WriteStartDocument();
+				writer.WriteStartElement( "Exception" );
 
-			writer.WriteAttributeString( "ApplicationVersion", System.Windows.Forms.Application.ProductVersion );
-			writer.WriteAttributeString( "Message", exceptionOccured.Message );
+				writer.WriteAttributeString( "ApplicationVersion", System.Windows.Forms.Application.ProductVersion );
+				writer.WriteAttributeString( "Message", exceptionOccured.Message );
 
-			// Written as "True" or "False".
-			writer.WriteAttributeString( "EmailBack", chkSendMeEmail.Checked.ToString() );
+				// Written as "True" or "False".
+				writer.WriteAttributeString( "EmailBack", chkSendMeEmail.Checked.ToString() );
 
-			writer.WriteStartElement( "StackTrace" );
-				writer.WriteCData( exceptionOccured.StackTrace );
-			writer.WriteEndElement();
+				writer.WriteStartElement( "StackTrace" );
+					writer.WriteCData( exceptionOccured.StackTrace );
+				writer.WriteEndElement();
 
-			writer.WriteStartElement( "Description" );
-				writer.WriteCData( richDescription.Text );
-			writer.WriteEndElement();			
+				writer.WriteStartElement( "Description" );
+					writer.WriteCData( richDescription.Text );
+				writer.WriteEndElement();			
 			
-			writer.WriteEndElement();
-			writer.Close();
+				writer.WriteEndElement();
+			} finally {
+				writer.Close();
+			}
 		}
 
 		private void butComposeMail_Click( object sender, EventArgs e ) {

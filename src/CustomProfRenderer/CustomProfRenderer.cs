@@ -38,7 +38,8 @@ namespace CustomProfRenderer
 					e.Graphics.FillRectangle( b, 0, Ht, btn.Bounds.Width, Ht - 2 );
 					b.Dispose();
 
-					e.Graphics.DrawRectangle( new Pen( RectColor ), new Rectangle( 0, 0, btn.Bounds.Width - 1, btn.Bounds.Height - 1 ) );
+					using( Pen pen = new Pen( RectColor ) )
+						e.Graphics.DrawRectangle( pen, new Rectangle( 0, 0, btn.Bounds.Width - 1, btn.Bounds.Height - 1 ) );
 				}
 				finally
 				{

@@ -20,6 +20,7 @@ namespace TagsRenderer
             newR.Intersect(path);
 
             _g.Clip = newR;
+            newR.Dispose();
         }
 
         public UseClipping(Graphics g, Region region)
@@ -31,6 +32,7 @@ namespace TagsRenderer
             newR.Intersect(region);
 
             _g.Clip = newR;
+            newR.Dispose();
         }
 
         #region IDisposable Members
@@ -38,6 +40,7 @@ namespace TagsRenderer
         public void Dispose()
         {
             _g.Clip = _old;
+            _old.Dispose();
         }
 
         #endregion
