@@ -1,0 +1,7 @@
+namespace ScanNTagApplication
+{
+	public abstract class Record 
+	{
+		public bool activeRecord = true;
+	}
+}
