@@ -36,7 +36,7 @@ namespace ScanNTagApplication
         }
 
         /// <summary>
-        /// The "already shown" flag of each help box (true until it is shown).
+        /// The "still to show" flag of each help box (true until it is shown).
         /// </summary>
         private static ref bool Flag(FirstUseHelp help, string name)
         {

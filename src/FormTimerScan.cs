@@ -6,7 +6,7 @@ namespace ScanNTagApplication
     public partial class FormTimerScan : Form
     {
         public frmMain mainFrm = null;
-        public bool lblSettingsLinkWasClicked = false;
+        public bool settingsLinkWasClicked = false;
         int scannedPages = 0;
 
         public FormTimerScan()
@@ -23,7 +23,7 @@ namespace ScanNTagApplication
             nudDelay.Value = FormSettings.Fit(nudDelay, settings.delaySecsBetweenScans);
             nudMaxPages.Value = FormSettings.Fit(nudMaxPages, settings.timedScanMaxPages);
             chkEachPageNewPackage.Checked = settings.eachPageNewPackage;
-            lblSettingsLinkWasClicked = false;
+            settingsLinkWasClicked = false;
             lblStatus.Text = "";
             SetRunning(false);
         }
@@ -79,7 +79,7 @@ namespace ScanNTagApplication
 
         private void lnkSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            lblSettingsLinkWasClicked = true;
+            settingsLinkWasClicked = true;
             DialogResult = DialogResult.Cancel;
         }
 

@@ -614,7 +614,7 @@ namespace ScanNTagApplication {
 
 
 
-            this.customRenderer.State1Color = true;
+            this.customRenderer.UsePackageColor = true;
 
 
             ReflectTagIDsToTextboxAndButtons(package.tags);

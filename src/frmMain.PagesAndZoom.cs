@@ -692,7 +692,7 @@ namespace ScanNTagApplication
 			{
 				EnableMainForm(false);
 				frmTimerScan.ShowDialog();
-				if (frmTimerScan.lblSettingsLinkWasClicked)
+				if (frmTimerScan.settingsLinkWasClicked)
 					mnuSettingsToolStripMenuItem_Click(sender, e);
 			}
 			finally

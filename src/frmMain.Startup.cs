@@ -648,7 +648,7 @@ public partial class frmMain : Form
     }
     private void PrepareSectionsForPackage()
     {
-        customRenderer.State1Color = true;
+        customRenderer.UsePackageColor = true;
         // Now refresh the tag list view!
          if (scanTabState == Constants.ScanTabState.ExistingPackage)
             ReflectTagIDsToTextboxAndButtons(OperationsMgrSingleton.Instance.General.currentPackage.tags);
@@ -663,7 +663,7 @@ public partial class frmMain : Form
     private void PrepareSectionForSearch()
     {
         // Brush it in greenish blue Colors instead.
-        customRenderer.State1Color = false;
+        customRenderer.UsePackageColor = false;
         // Check every tag that was found in the query textbox:
         List<int> queryTags = new List<int>();
         AddKeywordsToTaglist(actxtQuery.Text, queryTags, false, true);
