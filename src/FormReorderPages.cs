@@ -76,13 +76,11 @@ namespace ScanNTagApplication
         public List<int> GetSelectedPagesIndices()
         {
             List<int> ret = new List<int>();
-            int i;
             foreach (int index in thumbnailView1.SelectedIndices)
             {
-                i = index;
                 // A thumbnail's Tag holds its page index in the file, not its position in the
                 // view.
-                ret.Add((int)thumbnailView1.Items[i].Tag);
+                ret.Add((int)thumbnailView1.Items[index].Tag);
             }
             
             return ret;
@@ -111,7 +109,7 @@ namespace ScanNTagApplication
             for (int i = 0; i < pagesCount; i++)
             {
                 thumbnailView1.Items.Add(tiffFileName, i, "Page " + (i+1));
-                thumbnailView1.Items[i].Tag = (Object)i;
+                thumbnailView1.Items[i].Tag = i;
             }
 
             thumbnailsLoaded = true;
@@ -132,38 +130,38 @@ namespace ScanNTagApplication
         }
 
         /// <summary>
-        /// A positive pagesCount inserts that many pages at addedIndex. A negative value removes
-        /// the thumbnail whose Tag equals addedIndex. Tags at or above addedIndex shift by
-        /// pagesCount. Example: inserting 2 pages at 3 into 5 pages turns tags 3 and 4 into 5 and
-        /// 6, and new thumbnails tagged 3 and 4 go in at positions 3 and 4.
+        /// A positive addedPagesCount inserts that many pages at addedIndex. A negative value
+        /// removes the thumbnail whose Tag equals addedIndex. Tags at or above addedIndex shift by
+        /// addedPagesCount. Example: inserting 2 pages at 3 into 5 pages turns tags 3 and 4 into 5
+        /// and 6, and new thumbnails tagged 3 and 4 go in at positions 3 and 4.
         /// </summary>
-        public void UpdateAddedPages(int addedIndex, int pagesCount)
+        public void UpdateAddedPages(int addedIndex, int addedPagesCount)
         {
             // clear selection
             thumbnailView1.SelectedItems.Clear();
 
             int toSelect = -1;
-            if (pagesCount > 0)
+            if (addedPagesCount > 0)
                 toSelect = addedIndex;
 
             // mark new items for update
             for (int i = 0; i < thumbnailView1.Items.Count; i++)
             {
-                if (pagesCount < 0 && (int)thumbnailView1.Items[i].Tag == addedIndex)
+                if (addedPagesCount < 0 && (int)thumbnailView1.Items[i].Tag == addedIndex)
                     toSelect = i;
 
                 if ((int)thumbnailView1.Items[i].Tag >= addedIndex)
-                    thumbnailView1.Items[i].Tag = (int)thumbnailView1.Items[i].Tag + pagesCount;
+                    thumbnailView1.Items[i].Tag = (int)thumbnailView1.Items[i].Tag + addedPagesCount;
             }
 
             // For removal, the loop removes at the same position each pass because later items
             // slide down.
-            for (int i = toSelect; i < toSelect + Math.Abs(pagesCount); i++)
+            for (int i = toSelect; i < toSelect + Math.Abs(addedPagesCount); i++)
             {
-                if (pagesCount > 0)
+                if (addedPagesCount > 0)
                 {
                     thumbnailView1.Items.Insert(i, tiffFileName, i, "Page " + (i + 1));
-                    thumbnailView1.Items[i].Tag = (Object)i;
+                    thumbnailView1.Items[i].Tag = i;
                     thumbnailView1.Items[i].Selected = true;
                 }
                 else
@@ -182,7 +180,7 @@ namespace ScanNTagApplication
                 DialogResult = DialogResult.OK;
             else
             {
-                if (pagesCount > 0)
+                if (addedPagesCount > 0)
                 {
                     thumbnailView1.ScrollTo(thumbnailView1.Items[addedIndex]);
                 }
@@ -210,7 +208,7 @@ namespace ScanNTagApplication
 
         private void FormReorderPages_Load(object sender, EventArgs e)
         {
-            if (pagesCount >= 16)
+            if (pagesCount >= Constants.ReorderPagesStartMaximized)
                 WindowState = FormWindowState.Maximized;
         }
 

@@ -51,17 +51,17 @@ namespace ScanNTagApplication {
 
 				Outlook.Application outlook = new Outlook.ApplicationClass();
 
-				_NameSpace ns = ( ( _Application ) outlook ).GetNamespace( "MAPI" );
+				_NameSpace ns = outlook.GetNamespace( "MAPI" );
 				// Uses the default MAPI profile without showing a profile dialog.
 				ns.Logon( null, null, false, true );
 
-				_MailItem mail = ( _MailItem ) ( ( _Application ) outlook ).CreateItem( OlItemType.olMailItem );
+				_MailItem mail = ( _MailItem ) outlook.CreateItem( OlItemType.olMailItem );
 
 				string sDisplayName = Path.GetFileNameWithoutExtension( tempFileLocation );
 				int iPosition = 1;
 				int iAttachType = (int) OlAttachmentType.olByValue;
 				//Now attached the file
-				Attachment oAttach = mail.Attachments.Add( tempFileLocation, iAttachType, iPosition, sDisplayName );
+				mail.Attachments.Add( tempFileLocation, iAttachType, iPosition, sDisplayName );
 							
 				mail.To = "support@helpdesk.example";
 				mail.Subject = "dravaVex Error report (Exception occured)!";

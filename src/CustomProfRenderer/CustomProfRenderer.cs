@@ -6,10 +6,10 @@ namespace CustomProfRenderer
 {
 	public class CustomProfRenderer : ToolStripProfessionalRenderer
 	{
-	    public static Color StartColor = Color.FromArgb( -2493953 );
-	    public static Color MiddleColor = Color.FromArgb( -6956289 );
-	    public static Color EndColor = Color.FromArgb( -16377089 );
-	    public static Color RectColor = Color.FromArgb(-5320961);
+	    public static Color StartColor = Color.FromArgb(217, 241, 255);
+	    public static Color MiddleColor = Color.FromArgb(149, 218, 255);
+	    public static Color EndColor = Color.FromArgb(6, 26, 255);
+	    public static Color RectColor = Color.FromArgb(174, 206, 255);
 	    
 		public static int Ht = 21;
 
