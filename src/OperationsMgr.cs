@@ -553,9 +553,6 @@ namespace ScanNTagApplication
                 List<int> filesIndex = new List<int>() ;
                 List<int> packagesIndex = new List<int>() ;
                 
-                tagsIndex.Clear();
-                filesIndex.Clear();
-                packagesIndex.Clear();
 
 
                 this.tags.TagNameToTagIndexDL.GetKeyValues(currWord, tagsIndex);

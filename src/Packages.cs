@@ -646,7 +646,7 @@ namespace ScanNTagApplication
                 currentPackage.DLfilePath = newFilePath.filePath;
                 newFile.modifiedDate = n.LastWriteTime;
                 // Size is kept in kilobytes, rounded up; 1025 bytes gives 2.
-                newFile.size = (int)Math.Ceiling((double)((double)n.Length / 1024));
+                newFile.size = (int)Math.Ceiling((double)n.Length / 1024);
                 newFile.packageIndex = packageIndex;
 
                 // Copy file; the record below is added only once the copy is there.

@@ -18,7 +18,6 @@ namespace ScanNTagApplication
         /// </summary>
         public static void UpdatePackageTest()
         {
-            PackageTransaction t1 = new PackageTransaction();
             List<int> indices = new List<int>();
             OperationsMgrSingleton.Instance.Packages.PackageNameToPackageIndexDSL.GetKeyValues("Sample Package",indices);
             PackageMetaData pmd1 = OperationsMgrSingleton.Instance.Packages.PackagesList[8];

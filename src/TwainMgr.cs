@@ -176,8 +176,8 @@ namespace ScanNTagApplication
                     if (showTwainGUI)
                     {
                         device.FrameSize = StaticFrameSizeType.A4;
-                        device.Resolution = new TwainResolution((float)scanSettings.DPI, (float)scanSettings.DPI);
-                        device.Threshold = (float)scanSettings.bwThreshold;
+                        device.Resolution = new TwainResolution(scanSettings.DPI, scanSettings.DPI);
+                        device.Threshold = scanSettings.bwThreshold;
 
                         switch (scanSettings.scanColor)
                         {
@@ -244,14 +244,12 @@ namespace ScanNTagApplication
         {
             if (e.Image != null)
             {
-                string filePath = acquistionFilePath;
-
                 acquistionPage++;
 
                 AtalaImage image = AtalaImage.FromBitmap(e.Image);
                 // Page 0 is written fresh and every later page is appended (third argument true),
                 // so one session builds one multi-page file.
-                Utilities.SaveImageToFile(image, filePath, acquistionPage > 0);
+                Utilities.SaveImageToFile(image, acquistionFilePath, acquistionPage > 0);
                 image.Dispose();
                 e.Image.Dispose();
 

@@ -55,7 +55,6 @@ namespace ScanNTagApplication
             {
                 int newO = (int)mbo | (int)System.Windows.Forms.MessageBoxOptions.RtlReading |
                     (int)System.Windows.Forms.MessageBoxOptions.RightAlign;
-                mbo = (MessageBoxOptions)newO;
                 return (MessageBoxOptions)newO;
             }
             else
@@ -590,7 +589,7 @@ namespace ScanNTagApplication
             if (newPagesOrder.Count == 0)
                 return false;
 
-            PackageMetaData parentPackMetaData = OperationsMgrSingleton.Instance.Packages.PackagesList[(int)fileMD.packageIndex];
+            PackageMetaData parentPackMetaData = OperationsMgrSingleton.Instance.Packages.PackagesList[fileMD.packageIndex];
 
             string filePath = parentPackMetaData.GetPath() + "\\" + parentPackMetaData.GetExtendedFileName(fileMD);
             
