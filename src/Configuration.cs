@@ -566,7 +566,7 @@ namespace ScanNTagApplication
     /// </summary>
     class HistoryFilters : IXMLWriteable
     {
-        private List<String> filters = new List<string>(10);
+        private List<String> filters = new List<string>(Constants.NumberOfHistoryFilters);
 
         public List<String> Filters { get { return this.filters; } }
 
@@ -645,7 +645,7 @@ namespace ScanNTagApplication
             string collectionsExtraInfoNodeName = "Collections";
             // Files below version 3 name this node "Packages". Save always writes version 3 with
             // "Collections", so an older file is converted on its next save.
-            if (this.configurationVersion < 3)
+            if (this.configurationVersion < Constants.FirstCollectionConfigurationVersion)
                 collectionsExtraInfoNodeName = "Packages";
             xmlIn.ReadToDescendant(collectionsExtraInfoNodeName);
             this.nextPackageID = Convert.ToInt32(xmlIn["next_package_id"]);
@@ -680,7 +680,7 @@ namespace ScanNTagApplication
             xmlOut.WriteStartElement("General");
 
             // Always writes version 3 with the Collections node name, whatever version was loaded.
-            xmlOut.WriteAttributeString("version", 3.ToString());
+            xmlOut.WriteAttributeString("version", Constants.ConfigurationVersion.ToString());
 
             xmlOut.WriteStartElement("Collections");
             xmlOut.WriteAttributeString("next_package_id", this.nextPackageID.ToString());
@@ -986,7 +986,7 @@ namespace ScanNTagApplication
             xmlOut.WriteStartElement("Configuration");
 
             //saving configuration version
-            xmlOut.WriteAttributeString("version", 3.ToString());
+            xmlOut.WriteAttributeString("version", Constants.ConfigurationVersion.ToString());
             //saving first run
             xmlOut.WriteAttributeString("firstRun", "False");
             //saving app version

@@ -22,7 +22,7 @@ namespace ScanNTagApplication
 
 
         /// Contains resulting list of indices of packages satisfying the search query.
-        private List<int> searchResultList = new List<int>(2048);
+        private List<int> searchResultList = new List<int>(Constants.SearchResultInitialCapacity);
 
 
 
@@ -181,13 +181,13 @@ namespace ScanNTagApplication
 
 
             // Set untaggedTagIdx value
-            untaggedTagIdx = this.tags.TagIDToTagIndexDL[0]; 
+            untaggedTagIdx = this.tags.TagIDToTagIndexDL[Constants.NotTaggedID]; 
 
 
             StartupLoggerSignleton.Instance.WriteLine("<OperationsMgr.Initialize> After Initializing");
 
             // Before ending , check if XML version is a new one and application is not compatible, show an error in such a case
-            if (general.ConfigurationVersion > 3 || tags.ConfigurationVersion > 3 || configuration.ConfigurationVersion > 3 || packages.ConfigurationVersion > 3)
+            if (general.ConfigurationVersion > Constants.ConfigurationVersion || tags.ConfigurationVersion > Constants.ConfigurationVersion || configuration.ConfigurationVersion > Constants.ConfigurationVersion || packages.ConfigurationVersion > Constants.ConfigurationVersion)
             {
                 ResourceMgrSingleton.Instance.GetString("_dravaVexFolderDoesNotExists");
                 MessageBox.Show(Utilities.GRN ("XmlTooNewForApplicationVersion"), Utilities.GRN ("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, Utilities.AddMessageBoxRtlOptions(0));

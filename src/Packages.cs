@@ -51,15 +51,15 @@ namespace ScanNTagApplication
         /// One slot per month since 1900, 400 years times 12 months; a year outside 1900 to 2299
         /// falls outside the array.
         /// </summary>
-        ushort[] maxContIndex = new ushort[4800]; // 12 * 400
-        ushort[] numberOfFiles = new ushort[4800];  // 12 * 400
+        ushort[] maxContIndex = new ushort[Constants.MonthsInYear * Constants.MaxYearsSupport];
+        ushort[] numberOfFiles = new ushort[Constants.MonthsInYear * Constants.MaxYearsSupport];
 
         /// <summary>
         /// For example, March 2024 gives (124 * 12) + 3 - 1 = 1490.
         /// </summary>
         private int GetPackagesFreqArrayIndex(PackageMetaData newPackage)
         {
-            int index = ((newPackage.date.Year - 1900) * 12) + newPackage.date.Month - 1;
+            int index = ((newPackage.date.Year - Constants.StartYearSupport) * Constants.MonthsInYear) + newPackage.date.Month - 1;
 
             return index;
         }
@@ -89,7 +89,7 @@ namespace ScanNTagApplication
             int packagesFreqArrayIndex = GetPackagesFreqArrayIndex(newPackage);
             // The count is checked before the new files are added, so a folder can end up with
             // more than 100 files.
-            if (numberOfFiles[packagesFreqArrayIndex] < 100)
+            if (numberOfFiles[packagesFreqArrayIndex] < Constants.MaxNumberOfFilesPerFolder)
                 return maxContIndex[packagesFreqArrayIndex];
             else
             {
@@ -231,8 +231,8 @@ namespace ScanNTagApplication
             reader.Close();
 
             // Initialize lists
-            packagesList.Capacity = Math.Max(numberOfPackages + 50, 1000);
-            filesList.Capacity = Math.Max(numberOfFiles + 50, 1000);
+            packagesList.Capacity = Math.Max(numberOfPackages + Constants.PackagesMinimalCapacityDelta, Constants.PackagesMinimalCapacity);
+            filesList.Capacity = Math.Max(numberOfFiles + Constants.FilesMinimalCapacityDelta, Constants.FilesMinimalCapacity);
 
             packageIDToPackageIndexDL.Capacity = packagesList.Capacity;
             packageNameToPackageIndexDSL.Capacity = packagesList.Capacity;
@@ -417,7 +417,7 @@ namespace ScanNTagApplication
             writer.WriteComment("DO *NOT* CHANGE THIS FILE! Any change will cause malfunction and will invalidate license!");
 
             writer.WriteStartElement("Packages");
-            writer.WriteAttributeString("version", 3.ToString());
+            writer.WriteAttributeString("version", Constants.ConfigurationVersion.ToString());
             
             installationInfo.Write(writer);
 
@@ -646,7 +646,7 @@ namespace ScanNTagApplication
                 currentPackage.DLfilePath = newFilePath.filePath;
                 newFile.modifiedDate = n.LastWriteTime;
                 // Size is kept in kilobytes, rounded up; 1025 bytes gives 2.
-                newFile.size = (int)Math.Ceiling((double)n.Length / 1024);
+                newFile.size = (int)Math.Ceiling((double)n.Length / Constants.BytesInKilobyte);
                 newFile.packageIndex = packageIndex;
 
                 // Copy file; the record below is added only once the copy is there.

@@ -65,7 +65,7 @@ namespace ScanNTagApplication
 
                 // Load all tags
                 reader.ReadToDescendant("Tag");
-                tagsList.Capacity = 50;
+                tagsList.Capacity = Constants.TagsInitialCapacity;
 
                 // Expects at least one Tag element; with none the loop still adds one tag built from
                 // whatever node the reader is on.
@@ -79,7 +79,7 @@ namespace ScanNTagApplication
                     tagsList.Add(newTag);
 
                     // ID 0 always takes the "Not Tagged" name, whatever the file says.
-                    if (newTag.ID == 0)
+                    if (newTag.ID == Constants.NotTaggedID)
                     {
                         newTag.name = "Not Tagged";
                     }
@@ -152,7 +152,7 @@ namespace ScanNTagApplication
 
             writer.WriteStartElement("Tags");
             // Always writes version 3, whatever version was loaded.
-            writer.WriteAttributeString("version", 3.ToString());
+            writer.WriteAttributeString("version", Constants.ConfigurationVersion.ToString());
 
             foreach (Tag t in tagsList)
             {
