@@ -639,14 +639,14 @@ namespace ScanNTagApplication
 
             foreach (NewFilePath newFilePath in newFiles)
             {
-                FileInfo n = new FileInfo(newFilePath.filePath);
+                FileInfo fileInfo = new FileInfo(newFilePath.filePath);
 
                 FileMetaData newFile = new FileMetaData();
                 newFile.name = Path.GetFileName(newFilePath.filePath);
                 currentPackage.DLfilePath = newFilePath.filePath;
-                newFile.modifiedDate = n.LastWriteTime;
+                newFile.modifiedDate = fileInfo.LastWriteTime;
                 // Size is kept in kilobytes, rounded up; 1025 bytes gives 2.
-                newFile.size = (int)Math.Ceiling((double)n.Length / Constants.BytesInKilobyte);
+                newFile.size = (int)Math.Ceiling((double)fileInfo.Length / Constants.BytesInKilobyte);
                 newFile.packageIndex = packageIndex;
 
                 // Copy file; the record below is added only once the copy is there.
@@ -888,10 +888,10 @@ namespace ScanNTagApplication
             // Uses a binary search on p.tags, which depends on the tags list being kept sorted.
             foreach (PackageMetaData p in packagesList)
             {
-                int q = p.tags.BinarySearch(tagIndex);
-                if (q < 0)
+                int tagPosition = p.tags.BinarySearch(tagIndex);
+                if (tagPosition < 0)
                     continue;
-                p.tags.RemoveAt(q);
+                p.tags.RemoveAt(tagPosition);
                 // Called once for each package holding the tag; the last call brings the count to
                 // zero and deletes the tag.
                 OperationsMgrSingleton.Instance.Tags.DecreaseRefCount(tagIndex);

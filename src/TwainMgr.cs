@@ -156,14 +156,14 @@ namespace ScanNTagApplication
                 ScanSettings scanSettings = OperationsMgrSingleton.Instance.Configuration.ScanSettings;
 
                 // Holds the inverse of the setting: true means the driver UI is hidden.
-                bool showTwainGUI = !OperationsMgrSingleton.Instance.Configuration.ScanSettings.showTwainGUI;
+                bool hideTwainGUI = !OperationsMgrSingleton.Instance.Configuration.ScanSettings.showTwainGUI;
 
                 device.Open();
 
                 try
                 {
                     device.ModalAcquire = true;
-                    device.HideInterface = showTwainGUI;
+                    device.HideInterface = hideTwainGUI;
 
                     // The feeder is enabled only when the device reports one and the settings ask for
                     // it. AutoFeed follows that result.
@@ -173,7 +173,7 @@ namespace ScanNTagApplication
 
                     // Settings are pushed only when the driver UI is hidden. With the UI shown, the
                     // user picks them in the driver.
-                    if (showTwainGUI)
+                    if (hideTwainGUI)
                     {
                         device.FrameSize = StaticFrameSizeType.A4;
                         device.Resolution = new TwainResolution(scanSettings.DPI, scanSettings.DPI);

@@ -53,9 +53,9 @@ namespace ScanNTagApplication
             // adding right to left alignment and reading order options for RTL languages
             if (CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft)
             {
-                int newO = (int)mbo | (int)System.Windows.Forms.MessageBoxOptions.RtlReading |
+                int rtlOptions = (int)mbo | (int)System.Windows.Forms.MessageBoxOptions.RtlReading |
                     (int)System.Windows.Forms.MessageBoxOptions.RightAlign;
-                return (MessageBoxOptions)newO;
+                return (MessageBoxOptions)rtlOptions;
             }
             else
                 return mbo;
@@ -380,11 +380,11 @@ namespace ScanNTagApplication
                     Stream responseStream = response.GetResponseStream();
                     BinaryReader readStream = new BinaryReader(responseStream, System.Text.Encoding.ASCII);
 
-                    int returnedBytes_1 = 0;
-                    while ((returnedBytes_1 = readStream.Read(receiveBuff, returnedBytes,
+                    int bytesRead = 0;
+                    while ((bytesRead = readStream.Read(receiveBuff, returnedBytes,
                         receiveBuff.Length - returnedBytes)) > 0)
                     {
-                        returnedBytes = returnedBytes + returnedBytes_1;
+                        returnedBytes = returnedBytes + bytesRead;
                         if (returnedBytes == receiveBuff.Length)
                             break;
                     }
