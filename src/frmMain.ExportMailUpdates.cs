@@ -20,7 +20,6 @@ using Microsoft.VisualBasic;
 using System.Management;
 
 using ScanNTagApplication.Properties;
-using Constants = ScanNTagApplication.ConstantsSignleton;
 
 
 

@@ -10,9 +10,7 @@ using Atalasoft.Imaging.WinControls;
 using System.Management;
 using System.Xml.Serialization;
 
-using Atalasoft.Imaging;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.WinControls;
 using Atalasoft.Imaging.Codec;
 
 
