@@ -340,13 +340,13 @@ namespace ScanNTagApplication
             lock (ConstantsSignleton.Instance.checkUpdatesLock)
             {
                 if (systemShutdown == true)
-                    return (int)1;
+                    return 1;
                 Utilities.CheckForUpdates(CheckUpdatesRecvBuffer, ref nTotalBytes);
                 if (systemShutdown == true)
-                    return (int)1;
+                    return 1;
                 this.BeginInvoke(showCheckForUpdatesDelegate, new object[] { nTotalBytes });
             }
-            return (int)1;
+            return 1;
         }
         /// <summary>
         /// Wait for New Instance (runs asynchronously)
@@ -364,7 +364,7 @@ namespace ScanNTagApplication
                 if (systemShutdown == false)
                     this.Invoke(new frmMain.ActivateFormDelegate(cmnuOpen_Click), new object[] { null, null });
             }
-            return (int) 1; 
+            return 1; 
         }
 
         public int waitForInstaller() // always executed as beginInvoke         
@@ -377,7 +377,7 @@ namespace ScanNTagApplication
 
             if (systemShutdown == false)
                 this.BeginInvoke(new frmMain.SimpleDelegate(this.ApplicationExitSpecial)); 
-            return (int) 1; 
+            return 1; 
         }
 
         private void CheckForUpdatesIfNeeded()

@@ -140,7 +140,7 @@ namespace ScanNTagApplication {
                 catch(Exception ex)
                 {
                     string text = String.Format(GRN("DuplicateFileError"), ex.Message);
-                    MessageBox.Show(this, text, GRN("MBError"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, Utilities.AddMessageBoxRtlOptions((MessageBoxOptions)0));    
+                    MessageBox.Show(this, text, GRN("MBError"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, Utilities.AddMessageBoxRtlOptions(0));    
                     return;
                 }
                 NewFilePath filePath = new NewFilePath();
@@ -914,13 +914,13 @@ namespace ScanNTagApplication {
                 int index = this.lstvResults.SelectedIndices[0];
 
                 // The sender tells the direction; at either end of the list nothing is done.
-                if ((sender as System.Windows.Forms.ToolStripItem) == toolStripButNextPackage && index == this.lstvResults.Items.Count - 1)
+                if (sender == toolStripButNextPackage && index == this.lstvResults.Items.Count - 1)
                     return;
-                if ((sender as System.Windows.Forms.ToolStripItem) == toolStripButPrevPackage && index == 0)
+                if (sender == toolStripButPrevPackage && index == 0)
                     return;
 
                 this.lstvResults.SelectedItems.Clear();
-                if ((sender as System.Windows.Forms.ToolStripItem) == toolStripButNextPackage)
+                if (sender == toolStripButNextPackage)
                     index++;
                 else
                     index--;
@@ -1011,8 +1011,8 @@ namespace ScanNTagApplication {
                 int viewportW = this.workspaceViewer1.Width;
                 int viewportH = this.workspaceViewer1.Height;
 
-                double ratioW = (double)viewportW / (double)imgW;
-                double ratioH = (double)viewportH / (double)imgH;
+                double ratioW = (double)viewportW / imgW;
+                double ratioH = (double)viewportH / imgH;
 
                 int retVal = 0;
                 if (zoomMode == ZoomModes.FitBest)
@@ -1024,7 +1024,7 @@ namespace ScanNTagApplication {
                 else
                     retVal = 100;
 
-                retVal = (int) System.Math.Min(100, retVal);
+                retVal = System.Math.Min(100, retVal);
                 return (byte)retVal;
             }
         }

@@ -19,7 +19,7 @@ namespace ScanNTagApplication
         #region "Showing The Program To Public"
         private void enableDragDropToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MessageBox.Show(this, GRN("DragDropEnabled"), "Drag & Drop", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, Utilities.AddMessageBoxRtlOptions((MessageBoxOptions)0));
+            MessageBox.Show(this, GRN("DragDropEnabled"), "Drag & Drop", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, Utilities.AddMessageBoxRtlOptions(0));
         }
         private void mnuAttachFiles_Click(object sender, EventArgs e)
         {
@@ -122,9 +122,8 @@ namespace ScanNTagApplication
             frmGroupTagging.actxtRemoveTags.ResetText();
             frmGroupTagging.actxtAddTags.ResetText();
             frmGroupTagging.removableTags.Clear();
-            foreach (object o in lstvResults.SelectedItems)
+            foreach (ListViewItem s in lstvResults.SelectedItems)
             {
-                ListViewItem s = (ListViewItem)o;
                 // Only tags present on the selected packages are offered for removal. Each name is
                 // listed once, and the untagged marker is never listed.
                 foreach (int val in (s.Tag as PackageMetaData).tags)
@@ -133,9 +132,8 @@ namespace ScanNTagApplication
             }
             if (frmGroupTagging.ShowDialog() == DialogResult.OK)
             {
-                foreach (object o in lstvResults.SelectedItems)
+                foreach (ListViewItem s in lstvResults.SelectedItems)
                 {
-                    ListViewItem s = (ListViewItem)o;
                     pt.PackageName = (s.Tag as PackageMetaData).name;
                     pt.TagsIndices.Clear();
                     foreach (int val in (s.Tag as PackageMetaData).tags)
@@ -497,7 +495,7 @@ namespace ScanNTagApplication
             // restart. Hebrew gets a right-to-left message box.
             if (lang == System.Threading.Thread.CurrentThread.CurrentUICulture.Name) return;
             MessageBoxOptions mbo;
-            if (lang == "he") mbo = MessageBoxOptions.RtlReading; else mbo = (MessageBoxOptions)0;
+            if (lang == "he") mbo = MessageBoxOptions.RtlReading; else mbo = 0;
             if (MessageBox.Show(GRN("Restart" + lang), GRN("RestartCaption"), MessageBoxButtons.OKCancel, MessageBoxIcon.Information,MessageBoxDefaultButton.Button1,mbo) == DialogResult.OK)
             {
                 OperationsMgrSingleton.Instance.Configuration.StartupCulture = lang;

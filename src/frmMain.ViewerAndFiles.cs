@@ -972,7 +972,7 @@ namespace ScanNTagApplication
                 {
                     string msg = string.Format(
                         GRN("DidntAttachBecauseOfDuplicateName"), Path.GetFileName(file));
-                    MessageBox.Show((IWin32Window)this, msg, GRN("AttachFailedHeader"),
+                    MessageBox.Show(this, msg, GRN("AttachFailedHeader"),
                         MessageBoxButtons.OK, MessageBoxIcon.Error,
                         MessageBoxDefaultButton.Button1,
                         Utilities.AddMessageBoxRtlOptions(0));
@@ -1116,7 +1116,7 @@ namespace ScanNTagApplication
                 this.Text = AppTitle(true, txtPackageName.Text);
 
                 // Tags from the tag box are appended to the transaction before it is saved.
-                this.AddKeywordsToTaglist(((Control)this.actxtTags).Text, transaction.TagsIndices, true, true);
+                this.AddKeywordsToTaglist(this.actxtTags.Text, transaction.TagsIndices, true, true);
 
 
                 // A package is never saved without tags. If none are given, the tag whose ID is 0

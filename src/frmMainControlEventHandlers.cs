@@ -425,7 +425,7 @@ namespace ScanNTagApplication
             foreach (ToolStripItem item in delStrip.Items)
             {
                 TagButtonMetaData tagMetaData = item.Tag as TagButtonMetaData;
-                if (item as ToolStripButton == untaggedButton)
+                if (item == untaggedButton)
                 {
                     untaggedRemoved = false;
                     continue;
@@ -509,7 +509,7 @@ namespace ScanNTagApplication
                     fileStream.Close();
             }
 
-            (args as PrintPageEventArgs).HasMorePages = pageIdx < lastPageIdx &&
+            args.HasMorePages = pageIdx < lastPageIdx &&
                 (printDialog1.PrinterSettings.PrintRange != PrintRange.CurrentPage);
         }
 
