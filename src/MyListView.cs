@@ -25,9 +25,7 @@ namespace ScanNTagApplication
                     {
                         Point p = this.PointToClient(Cursor.Position);
 
-                        ListViewItem item = null;
-
-                        item = this.HitTest(p).Item;
+                        ListViewItem item = this.HitTest(p).Item;
 
                         if (item == null)
                         {

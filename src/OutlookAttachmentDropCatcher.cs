@@ -102,8 +102,7 @@ namespace ScanNTagApplication
 			//	special case for single files
 			if (Index == 0)
 			{
-				MemoryStream TheData = (MemoryStream)DropData.GetData(ContentsIdentifier.Name);
-				return TheData;
+				return (MemoryStream)DropData.GetData(ContentsIdentifier.Name);
 			}
 			else
 				//	otherwise get the stream for the file at the specific index

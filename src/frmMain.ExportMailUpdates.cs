@@ -180,7 +180,7 @@ namespace ScanNTagApplication
             // The dialog result is not checked. The pages are reordered with whatever PagesOrder
             // the form holds, and orderChanged only decides whether the display refreshes and the
             // status shows.
-            DialogResult dialogResult = frmReorderPages.ShowDialog();
+            frmReorderPages.ShowDialog();
 
             // fugly: force the display list to release the memory-mapped file
             UpdateDisplayedImage();
@@ -747,9 +747,6 @@ namespace ScanNTagApplication
             // Initialize XML parser
             XmlReader xmlMessageParser = XmlReader.Create(ResMemStream, ConstantsSignleton.Instance.DefaultXmlReaderSettings);
 
-            // Get debug bytes
-            string sDebugBytes = Encoding.ASCII.GetString(RecvBuffer, 0, nTotalBytes);
-
 
 
             try
@@ -799,10 +796,7 @@ namespace ScanNTagApplication
             // Initialize XML parser
             XmlReader xmlMessageParser = XmlReader.Create(ResMemStream, ConstantsSignleton.Instance.DefaultXmlReaderSettings);
 
-            // Get debug bytes
-            string sDebugBytes = Encoding.ASCII.GetString(RecvBuffer, 0, nTotalBytes);
-
-            bool fSuccesfullParse = false;
+            bool fSuccesfullParse;
             try
             {
                 // ReadToDescendant returns false when there is no Result element, and malformed

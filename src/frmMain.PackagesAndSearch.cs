@@ -112,8 +112,6 @@ namespace ScanNTagApplication {
                     newPages.Add(pmd);
                 }
 
-            string currentName = cur_selected.name;
-
             string newBaseName = "Copy of " + cur_selected.name;
             int index = 0;
             // Candidate names run "Copy of X", "Copy (2) of X", "Copy (3) of X" and so on; index
@@ -1014,7 +1012,7 @@ namespace ScanNTagApplication {
                 double ratioW = (double)viewportW / imgW;
                 double ratioH = (double)viewportH / imgH;
 
-                int retVal = 0;
+                int retVal;
                 if (zoomMode == ZoomModes.FitBest)
                     retVal = (int)System.Math.Floor(100.0 * System.Math.Min(ratioW, ratioH));
                 else if (zoomMode == ZoomModes.FitWidth)

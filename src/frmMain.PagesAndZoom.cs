@@ -763,7 +763,7 @@ namespace ScanNTagApplication
 			}
 			else
 			{
-				string packageName = string.Empty;
+				string packageName;
 				if (scanTabState == Constants.ScanTabState.NewPackage)
 					return;
 				else
@@ -822,7 +822,7 @@ namespace ScanNTagApplication
 
 		bool AddSinglePageToPackage(string filePath, int page, int destPage)
 		{
-			AtalaImage img = null;
+			AtalaImage img;
 			try
 			{
 				// A negative page loads the file as a single image; otherwise the given TIFF page

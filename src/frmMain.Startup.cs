@@ -131,7 +131,7 @@ public partial class frmMain : Form
             {
                 System.Diagnostics.Process.Start("http://www.scanandtag.example/installation_done.htm");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 /*maby don't have a browser installed*/
             }
@@ -178,7 +178,7 @@ public partial class frmMain : Form
             {
                 (theLastStrip.Parent.Parent as SplitContainer).SplitterDistance = (theLastStrip.Tag as TagSectionMetaData).Height;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 //do nothing!! i put this just so i could put a breakpoint there
             }
@@ -711,8 +711,7 @@ public partial class frmMain : Form
     }
     private void butFlyingCrop_Click(object sender, EventArgs e)
     {
-        CropCommand cc = null;
-        cc = new CropCommand(workspaceViewer1.Selection.Bounds);
+        CropCommand cc = new CropCommand(workspaceViewer1.Selection.Bounds);
         // The crop is saved into the TIFF right after it is applied, so crops never wait to be
         // saved.
         workspaceViewer1.ApplyCommand(cc, "Crop");

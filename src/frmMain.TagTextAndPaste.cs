@@ -479,7 +479,7 @@ namespace ScanNTagApplication
 
         private void languageToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string lang = "";
+            string lang;
             if(sender == this.deutschGermanToolStripMenuItem)
                 lang = "de";
             else if (sender == this.francaisFrenchToolStripMenuItem)
@@ -513,8 +513,6 @@ namespace ScanNTagApplication
         #region "Split To Packages Menu Items"
         private void cmnuSplitIntoPackages_Click(object sender, EventArgs e)
         {
-            String destPath = Constants.GetApplicationTempFolder(true);
-
             //---------------------------------------------
             // Check if we have a single viewer, else exit
             //---------------------------------------------
@@ -764,7 +762,7 @@ namespace ScanNTagApplication
         {
             ///////
             // Check if there's exactly one page selected, else return
-            ///
+            //
             if (!OnlyTiffFileIsSelectedInListView())
                 return;
 
@@ -786,12 +784,12 @@ namespace ScanNTagApplication
         {
             ///////
             // Check if there's exactly one page selected, else return
-            ///
+            //
             if (!OnlyTiffFileIsSelectedInListView())
                 return;
 
             if (img == null) return;
-            AtalaImage convertedImage = null;
+            AtalaImage convertedImage;
             string txtAdded = string.Empty;
             if (OperationsMgrSingleton.Instance.Configuration.ScanSettings.scanColor == ScanSettings.ScanColor.Grayscale)
             {
@@ -800,7 +798,7 @@ namespace ScanNTagApplication
                 // step disposes the image it replaced, so only convertedImage is left to free at
                 // the end.
                 convertedImage = img.GetChangedPixelFormat(PixelFormat.Pixel8bppGrayscale);
-                img.Dispose(); img = convertedImage;
+                img.Dispose();
             }
             else if (OperationsMgrSingleton.Instance.Configuration.ScanSettings.scanColor == ScanSettings.ScanColor.BlackAndWhite)
             {
@@ -841,7 +839,7 @@ namespace ScanNTagApplication
             }
             else if (iData.GetDataPresent(DataFormats.Bitmap)) // Image scenario:
             {
-                AtalaImage image = null;
+                AtalaImage image;
                 // The clipboard bitmap is copied into a new Bitmap before conversion, then the
                 // copy is freed once the Atalasoft image has been made.
                 System.Drawing.Bitmap bmap = new System.Drawing.Bitmap((System.Drawing.Image)iData.GetData(DataFormats.Bitmap));

@@ -619,7 +619,6 @@ namespace ScanNTagApplication
             //Enable and Disable buttons and menu
 
             bool oneFileSelected = (lstvFiles.SelectedItems.Count == 1);
-            bool atLeastOneFilesSelected = (lstvFiles.SelectedItems.Count > 0);
             // The top-most row with a null Tag counts as a special item, so open, attach and split
             // are disabled for it.
             bool selectedItemIsTopMost = oneFileSelected &&
