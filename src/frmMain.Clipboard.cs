@@ -208,12 +208,12 @@ namespace ScanNTagApplication
             // On the results tab, Enter or F5 with no modifiers runs the filter, except while the
             // query suggestion list is open, and Enter in the results list, which opens a package
             // or ends a label edit.
-            if (tabMain.SelectedIndex == 1 && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
+            if (tabMain.SelectedIndex == Constants.SearchTabIdx && (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F5) && e.Modifiers == Keys.None
                 && !actxtQuery.internalListBox.Visible && !(e.KeyCode == Keys.Enter && ResultsListHasFocus()))
             {
                 butFilter_Click(sender, e, true);
             }
-            else if (tabMain.SelectedIndex == 0)
+            else if (tabMain.SelectedIndex == Constants.ScanTabIdx)
             {
                 // Control is tested as a flag, so Ctrl+Shift+C and similar combinations also
                 // trigger.
@@ -235,12 +235,12 @@ namespace ScanNTagApplication
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (tabMain.SelectedIndex == 1)  // Results tab
+            if (tabMain.SelectedIndex == Constants.SearchTabIdx)  // Results tab
             {
                 foreach (ListViewItem item in lstvResults.Items) item.Selected = true;
                 lstvResults.Focus();
             }
-            else if (tabMain.SelectedIndex == 0) // viewer
+            else if (tabMain.SelectedIndex == Constants.ScanTabIdx) // viewer
             {
                 if (workspaceViewer1.Image != null && butSelectArea.Checked)
                 {
@@ -324,13 +324,13 @@ namespace ScanNTagApplication
 
         private void thumbnailsViewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            tabMain.SelectedIndex = 1;
+            tabMain.SelectedIndex = Constants.SearchTabIdx;
             butThumbnailsView_Click(sender, e);
         }
 
         private void filesViewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            tabMain.SelectedIndex = 1;
+            tabMain.SelectedIndex = Constants.SearchTabIdx;
             butDetailsView_Click(sender, e);
         }
 

@@ -994,7 +994,7 @@ namespace ScanNTagApplication
                         if (Utilities.IsSupportedImageType(filePath))
                         {
                             // now 'auto correct'
-                            if (i == 0 && thumbsDisplayed >= 50)
+                            if (i == 0 && thumbsDisplayed >= Constants.MaxThumbnailsPerPage)
                             {
                                 // Steps back so this package is shown again as the first one on
                                 // the next page.
@@ -1152,7 +1152,7 @@ namespace ScanNTagApplication
         {
             // Tab index 1 is the search tab: it shows its first-use help and focuses the query
             // box.
-            if ((sender as TabControl).SelectedIndex == 1)
+            if ((sender as TabControl).SelectedIndex == Constants.SearchTabIdx)
             {
                 frmFirstUseHelp.CheckNeedForFirstUseHelp("FirstUseSearchTab");
                 actxtQuery.Focus();
@@ -1174,7 +1174,7 @@ namespace ScanNTagApplication
             pkg.defaultFileName = fileData.name;
 
             // Bring the scanning window up
-            tabMain.SelectedIndex = 0;
+            tabMain.SelectedIndex = Constants.ScanTabIdx;
             OpenPackage(pkg.ID);
         }
 

@@ -386,11 +386,11 @@ namespace ScanNTagApplication
             int packagesCnt = OperationsMgrSingleton.Instance.Packages.GetValidPackagesCount();
             // True only once: when more than ten valid packages exist and the medium check has not
             // yet been done.
-            bool moreThanTenPackages = OperationsMgrSingleton.Instance.Configuration.Updates.mediumCheckForUpdates == false && packagesCnt > 10;
+            bool moreThanTenPackages = OperationsMgrSingleton.Instance.Configuration.Updates.mediumCheckForUpdates == false && packagesCnt > Constants.MediumUserInstalledPackages;
             TimeSpan ts = DateTime.Now - OperationsMgrSingleton.Instance.Configuration.Updates.lastCheckForUpdates; 
             // For example, a last check 23 hours ago gives TotalDays of about 0.96, so dayPassed
             // is false.
-            bool dayPassed = ts.TotalDays >= 1.0;
+            bool dayPassed = ts.TotalDays >= Constants.AutoCheckUpdateFrequencyInDays;
             bool autoCheckForUpdates = OperationsMgrSingleton.Instance.Configuration.Updates.autoCheckForUpdates == true;
 
             // A check runs on the first run, on the one-time more-than-ten-packages trigger, or
@@ -440,7 +440,7 @@ namespace ScanNTagApplication
             if (but.Checked == true)
             {
                 // Tab index 0 is the package/scan tab; any other index is the search tab.
-                if (tabMain.SelectedIndex == 0)
+                if (tabMain.SelectedIndex == Constants.ScanTabIdx)
                     frmFirstUseHelp.CheckNeedForFirstUseHelp("FirstUseTagPackage");
                 else
                     frmFirstUseHelp.CheckNeedForFirstUseHelp("FirstUseTagSearch");
@@ -450,7 +450,7 @@ namespace ScanNTagApplication
             
             TextBox composite;
 
-            if (tabMain.SelectedIndex == 0)
+            if (tabMain.SelectedIndex == Constants.ScanTabIdx)
             {
                 composite = actxtTags;
                 composite.Text = ReflectTagButtonsToComaSeparated(composite.Text, false);  // replace the text of textbox with the tag buttons
@@ -476,7 +476,7 @@ namespace ScanNTagApplication
             // move the cursor to the end of the text and put focus on composite-textbox  
             PrepareTextBoxForAnotherTag(composite);
 
-            if (tabMain.SelectedIndex == 0) // Package tab-control
+            if (tabMain.SelectedIndex == Constants.ScanTabIdx) // Package tab-control
             {
                 CheckUntaggedByTagsTextbox();
 

@@ -269,7 +269,7 @@ namespace ScanNTagApplication {
             }
             // 243 characters is the longest accepted name; longer names are rejected before the
             // character check.
-            if (newName.Length > 243)
+            if (newName.Length > Constants.MaxNameLength)
             {
                 if (notify)
                     CustomMessageBox(GRN("ANameIsTooLong"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -753,7 +753,7 @@ namespace ScanNTagApplication {
             this.OpenPackage((this.lstvResults.SelectedItems[0].Tag as PackageMetaData).ID);
             BrowsingPackages = true;
             this.ShowOrHideNextPrevButtons();
-            this.tabMain.SelectedIndex = 0;
+            this.tabMain.SelectedIndex = Constants.ScanTabIdx;
             this.workspaceViewer1.Focus();
         }
 
@@ -780,7 +780,7 @@ namespace ScanNTagApplication {
 		private void mnuFileNewPackage_Click(object sender, System.EventArgs e)
 		{
 			this.NewPackage();
-			this.tabMain.SelectedIndex = 0;
+			this.tabMain.SelectedIndex = Constants.ScanTabIdx;
 		}
   
 		private void mnuSettingsToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -796,7 +796,7 @@ namespace ScanNTagApplication {
 
 		private void mnuImportFiles_Click(object sender, System.EventArgs e)
 		{
-			this.tabMain.SelectedIndex = 0;
+			this.tabMain.SelectedIndex = Constants.ScanTabIdx;
 			this.butImportFiles_Click(sender, e);
 		}
 

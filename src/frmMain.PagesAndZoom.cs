@@ -124,8 +124,8 @@ namespace ScanNTagApplication
 				ShowBuyFormOrFeedbackForm();
 
 				// The scan result is shown on the first tab, so it is brought to front first.
-				if (tabMain.SelectedIndex != 0)
-					tabMain.SelectedIndex = 0;
+				if (tabMain.SelectedIndex != Constants.ScanTabIdx)
+					tabMain.SelectedIndex = Constants.ScanTabIdx;
 				if (OperationsMgrSingleton.Instance.Configuration.ScanSettings.showOnNextScan)
 					if (ShowSettingsForm() == DialogResult.Cancel)
 						return false;
@@ -471,7 +471,7 @@ namespace ScanNTagApplication
 				// Each step multiplies by 0.8 with a floor of 10%: 100% becomes 80%, then 64%.
 				// Rounding to 2 decimals keeps the text and the viewer in step.
 				double newZoom = workspaceViewer1.Zoom * 0.8;
-				newZoom = Math.Max(0.1, newZoom);
+				newZoom = Math.Max(Constants.MinimalZoom, newZoom);
 				newZoom = Math.Round(newZoom, 2);
 				workspaceViewer1.Zoom = newZoom;
 				cboZoom.Text = FormatZoomText(newZoom);
@@ -492,7 +492,7 @@ namespace ScanNTagApplication
 			{
 				// Each step multiplies by 1.25, capped at 200%: 160% becomes 200%.
 				double newZoom = workspaceViewer1.Zoom * 1.25;
-				newZoom = Math.Min(2, newZoom);
+				newZoom = Math.Min(Constants.MaximalZoom, newZoom);
 				newZoom = Math.Round(newZoom, 2);
 				workspaceViewer1.Zoom = newZoom;
 				cboZoom.Text = FormatZoomText(newZoom);
@@ -525,9 +525,9 @@ namespace ScanNTagApplication
 		private void SetNewZoom()
 		{
 			double newZoom = ExtractZoomFromStr(cboZoom.Text);
-			if (newZoom == -1)
+			if (newZoom == Constants.ZoomInvalid)
 				newZoom = workspaceViewer1.Zoom;
-			else if (newZoom == -2)
+			else if (newZoom == Constants.ZoomFitWidth)
 			{
 				// AutoZoom is used only to compute the fitting zoom. It is then reset to None so
 				// the value stays as a fixed manual zoom.
@@ -535,19 +535,19 @@ namespace ScanNTagApplication
 				newZoom = workspaceViewer1.Zoom;
 				workspaceViewer1.AutoZoom = AutoZoomMode.None;
 			}
-			else if (newZoom == -3)
+			else if (newZoom == Constants.ZoomFitHeight)
 			{
 				workspaceViewer1.AutoZoom = AutoZoomMode.FitToHeight;
 				newZoom = workspaceViewer1.Zoom;
 				workspaceViewer1.AutoZoom = AutoZoomMode.None;
 			}
-			else if (newZoom == -4)
+			else if (newZoom == Constants.ZoomBestFit)
 			{
 				workspaceViewer1.AutoZoom = AutoZoomMode.BestFitShrinkOnly;
 				newZoom = workspaceViewer1.Zoom;
 				workspaceViewer1.AutoZoom = AutoZoomMode.None;
 			}
-			else if (newZoom == -5)
+			else if (newZoom == Constants.ZoomOriginal)
 			{
 				workspaceViewer1.Zoom = 1;
 				newZoom = workspaceViewer1.Zoom;
@@ -569,13 +569,13 @@ namespace ScanNTagApplication
 		private double ExtractZoomFromStr(string zoomStr)
 		{
 			if (zoomStr == GRN("FitWidth"))
-				return -2;
+				return Constants.ZoomFitWidth;
 			else if (zoomStr == GRN("FitHeight"))
-				return -3;
+				return Constants.ZoomFitHeight;
 			else if (zoomStr == GRN("FitBest"))
-				return -4;
+				return Constants.ZoomBestFit;
 			else if (zoomStr == GRN("FitOriginal"))
-				return -5;
+				return Constants.ZoomOriginal;
 			else
 			{
 				double newZoom;
@@ -583,12 +583,12 @@ namespace ScanNTagApplication
 				try
 				{
 					newZoom = Convert.ToDouble(str) / 100.0;
-					if (newZoom < 0.1 || newZoom > 2)
-						newZoom = -1;
+					if (newZoom < Constants.MinimalZoom || newZoom > Constants.MaximalZoom)
+						newZoom = Constants.ZoomInvalid;
 				}
 				catch
 				{
-					newZoom = -1;
+					newZoom = Constants.ZoomInvalid;
 				}
 				return newZoom;
 			}
@@ -612,7 +612,7 @@ namespace ScanNTagApplication
 			if (modifierKeys == Keys.Control)
 			{
 				Size size = new Size(thumbnailView1.ThumbnailSize.Width + amount, thumbnailView1.ThumbnailSize.Height + amount);
-				if (size.Width >= 60 && size.Height >= 60 && size.Width <= 250 && size.Height <= 250)
+				if (size.Width >= Constants.MinThumbnailSize && size.Height >= Constants.MinThumbnailSize && size.Width <= Constants.MaxThumbnailSize && size.Height <= Constants.MaxThumbnailSize)
 					thumbnailView1.ThumbnailSize = size;
 			}
 		}
@@ -721,7 +721,7 @@ namespace ScanNTagApplication
 					return;
 			}
 			// Deleting more than five packages also requires typing DELETE.
-			if (lstvResults.SelectedItems.Count > 5)
+			if (lstvResults.SelectedItems.Count > Constants.MaxPackagesForDeleteWithoutWarning)
 			{
 				str = GRN("DeleteManyPackagesWarning");
 				str = string.Format(str, lstvResults.SelectedIndices.Count);
@@ -757,7 +757,7 @@ namespace ScanNTagApplication
 		}
 		private void mnuFileDeletePackage_Click(object sender, EventArgs e)
 		{
-			if (tabMain.SelectedIndex == 1)
+			if (tabMain.SelectedIndex == Constants.SearchTabIdx)
 			{
 				DeleteSelectedPackagesInSearchTab();
 			}

@@ -100,7 +100,7 @@ public partial class frmMain : Form
     {
         // Collections stored under configuration versions below 3 still use package file prefixes,
         // so they are converted before any package is opened.
-        if (OperationsMgrSingleton.Instance.Configuration.ConfigurationVersion < 3)
+        if (OperationsMgrSingleton.Instance.Configuration.ConfigurationVersion < Constants.FirstCollectionConfigurationVersion)
         {
             ConvertPackagePrefixToCollection();
         }
@@ -161,7 +161,7 @@ public partial class frmMain : Form
         twainMgr = TWAINMgrSingleton.Instance;
         twainMgr.parentWindow = this;
 
-        tabMain.SelectedIndex = 0;
+        tabMain.SelectedIndex = Constants.ScanTabIdx;
 
         StartupLoggerSignleton.Instance.WriteLine("<frmMain_Load> Phase 1");
         // Restore tag sections sizes
@@ -213,7 +213,7 @@ public partial class frmMain : Form
         }
 
         // 60000 ms, so the configuration-save timer ticks once a minute.
-        timerSaveConfiguration.Interval = 60000;
+        timerSaveConfiguration.Interval = Constants.ConfigurationCheckSaveFrequency;
         timerSaveConfiguration.Enabled = true;
 
         // load custom renderers
@@ -286,7 +286,7 @@ public partial class frmMain : Form
         foreach (Tag tag in OperationsMgrSingleton.Instance.Tags.TagsList)
         {
             // ID 0 and inactive tags are not offered in the dialog.
-            if (tag.ID == 0 || tag.activeRecord == false) continue;
+            if (tag.ID == Constants.NotTaggedID || tag.activeRecord == false) continue;
             li = frmKeyeords.lstvKeywords.Items.Add(tag.name.Trim());
             li.Name = tag.name.Trim();
             li.Tag = tag;
@@ -624,7 +624,7 @@ public partial class frmMain : Form
     {
         // Tab 1 is the search tab. The new package's unsaved tag text is kept here and put back
         // when leaving, since search changes the tag buttons.
-        if ((sender as TabControl).SelectedIndex == 1)
+        if ((sender as TabControl).SelectedIndex == Constants.SearchTabIdx)
         {
             if (scanTabState == Constants.ScanTabState.NewPackage)
                 OperationsMgrSingleton.Instance.General.newPackage.temporaryTagsTextFromTextbox = this.actxtTags.Text;

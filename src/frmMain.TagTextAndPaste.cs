@@ -23,7 +23,7 @@ namespace ScanNTagApplication
         }
         private void mnuAttachFiles_Click(object sender, EventArgs e)
         {
-            tabMain.SelectedIndex = 0;
+            tabMain.SelectedIndex = Constants.ScanTabIdx;
             butFileAttach_Click(sender, e);
         }
         private void mnuHelpIndex_Click(object sender, EventArgs e)
@@ -323,7 +323,7 @@ namespace ScanNTagApplication
             {                
                 // Tag ID 0 is taken as the untagged marker and is hidden unless returnUntagged is
                 // set.
-                if (OperationsMgrSingleton.Instance.Tags.TagsList[tagIndex].ID == 0 && !returnUntagged) continue;
+                if (OperationsMgrSingleton.Instance.Tags.TagsList[tagIndex].ID == Constants.NotTaggedID && !returnUntagged) continue;
                 if (first) first = false; else ret += ", ";
                 ret += OperationsMgrSingleton.Instance.Tags.TagsList[tagIndex].name;
             }
@@ -620,7 +620,7 @@ namespace ScanNTagApplication
                 //------------------------------
                 if (preWarning == DialogResult.Yes)
                 {
-                    tabMain.SelectedIndex = 1;
+                    tabMain.SelectedIndex = Constants.SearchTabIdx;
                     // If the query already reads "Not Tagged", setting it again would not change
                     // the text, so the filter is run directly.
                     if (this.actxtQuery.Text != "Not Tagged")

@@ -260,8 +260,8 @@ namespace ScanNTagApplication
             valid = valid.Trim();
             // The 243 limit leaves room inside the Windows path length for the folder that holds
             // the package.
-            if (valid.Length > 243) // windows limitation
-                valid = valid.Substring(0, 243);
+            if (valid.Length > Constants.MaxNameLength) // windows limitation
+                valid = valid.Substring(0, Constants.MaxNameLength);
 
             return valid;
         }
@@ -664,7 +664,7 @@ namespace ScanNTagApplication
 
         #region MetaData Ops
 
-        public byte[] CheckUpdatesRecvBuffer = new byte[1024];
+        public byte[] CheckUpdatesRecvBuffer = new byte[MAX_BUF_SIZE];
 
         private IAsyncResult asyncResultWaitAnotherInstance = null;
         private IAsyncResult asyncResultWaitInstaller = null;
@@ -952,7 +952,7 @@ namespace ScanNTagApplication
                     string[] SubItems = new string[] {Path.GetFileNameWithoutExtension(file),
                         ExtentionDesctiption(Path.GetExtension(file)),
                         fi.LastWriteTime.ToShortDateString(),
-                        Utilities.FileSizeFormat(fi.Length / 1024)};
+                        Utilities.FileSizeFormat(fi.Length / Constants.BytesInKilobyte)};
                     ListViewItem LVItem = new ListViewItem(SubItems);
                     NewFilePath newFilePath = new NewFilePath();
                     newFilePath.filePath = file;
@@ -1122,7 +1122,7 @@ namespace ScanNTagApplication
                 // A package is never saved without tags. If none are given, the tag whose ID is 0
                 // is used.
                 if (transaction.TagsIndices.Count == 0)
-                    transaction.TagsIndices.Add(OperationsMgrSingleton.Instance.Tags.TagIDToTagIndexDL[0]);
+                    transaction.TagsIndices.Add(OperationsMgrSingleton.Instance.Tags.TagIDToTagIndexDL[Constants.NotTaggedID]);
 
                 // Only one status message is shown, chosen in this order: added, deleted, renamed
                 // files, renamed package, changed tags.

@@ -318,10 +318,9 @@ namespace ScanNTagApplication
 
         private void newSectionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            const int maxSectionCount = 10;
-            if (OperationsMgrSingleton.Instance.Configuration.GUI.TagsFrame.TagSections.Count >= maxSectionCount)
+            if (OperationsMgrSingleton.Instance.Configuration.GUI.TagsFrame.TagSections.Count >= Constants.MaxNumOfSections)
             {
-                string msg = string.Format(GRN("TooManySections"), maxSectionCount);
+                string msg = string.Format(GRN("TooManySections"), Constants.MaxNumOfSections);
                 CustomMessageBox(msg, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             else
@@ -626,7 +625,7 @@ namespace ScanNTagApplication
             bool isScannedSelectedInLstVFiles = OnlyScannedIsSelectedInListView();
             bool isTiffFileSelectedInLstVFiles = OnlyTiffFileIsSelectedInListView();
             bool isAnyFileDisplayed = (workspaceViewer1.Images.Current != null);
-            bool workSpaceIsInFocus = (tabMain.SelectedIndex == 0);
+            bool workSpaceIsInFocus = (tabMain.SelectedIndex == Constants.ScanTabIdx);
 
             bool isCurrentPackageHasFiles = DoesCurrentPackageContainsNoneEmptyFiles();
             bool isSelectedFileHasFiles = DoesSelectedFileContainsNoneEmptyFiles();
