@@ -140,7 +140,7 @@ namespace ScanNTagApplication
 
 			//	since Runtime.InteropServices.ComTypes.IStream lacks a Read method, this allows us
 			//	to copy to write out the attachment
-			MemoryStream m_memStream = new MemoryStream();
+			MemoryStream attachmentStream = new MemoryStream();
          
 			byte[] buffer = new byte[1024];
          
@@ -182,7 +182,7 @@ namespace ScanNTagApplication
 					if ( pcbRead == 0 )
 						break;
 
-					m_memStream.Write(buffer, 0, (int)pcbRead);
+					attachmentStream.Write(buffer, 0, (int)pcbRead);
 				}
 			}
 			finally
@@ -193,7 +193,7 @@ namespace ScanNTagApplication
 				Marshal.ReleaseComObject(istream);
 				NativeMethods.ReleaseStgMedium(ref medium);
 			}
-			return m_memStream;
+			return attachmentStream;
 		}
 
 		//gets the number of attachments (including multiple attachments as one attachment)

@@ -73,8 +73,8 @@ namespace ScanNTagApplication
                 // taking it out of the full page.
                 AtalaImage newImage = new AtalaImage(selectionBounds.Width, selectionBounds.Height, PixelFormat.Pixel24bppBgr);
                 Graphics imgGr = newImage.GetGraphics();
-                Rectangle destRectangle1 = new Rectangle(0, 0, selectionBounds.Width, selectionBounds.Height);
-                workspaceViewer1.Image.Draw(imgGr, destRectangle1, selectionBounds);
+                Rectangle destRectangle = new Rectangle(0, 0, selectionBounds.Width, selectionBounds.Height);
+                workspaceViewer1.Image.Draw(imgGr, destRectangle, selectionBounds);
                 imgGr.Dispose();
 
                 CopyImageToClipboard(newImage);
@@ -115,14 +115,14 @@ namespace ScanNTagApplication
             var dataObject = new DataObject(DataFormats.FileDrop, files);
             // Explorer reads "Preferred DropEffect" as a 4-byte little-endian DWORD, so the stream
             // holds the effect value in the low byte followed by three zero bytes.
-            MemoryStream memoIt = new MemoryStream(sizeof(UInt32));
+            MemoryStream dropEffectStream = new MemoryStream(sizeof(UInt32));
             // Move marks the files as cut for a paste in Explorer; Copy|Link lets the target
             // choose either. This method is always called with isCut false here, so pasted files
             // are copied and the source is removed separately.
-            byte[] moveEffect = { (byte)(isCut ? DragDropEffects.Move : (DragDropEffects.Copy | DragDropEffects.Link)), 0, 0, 0 };
-            memoIt.Write(moveEffect, 0, moveEffect.Length);
-            memoIt.Position = 0;
-            dataObject.SetData("Preferred DropEffect", memoIt);
+            byte[] dropEffectBytes = { (byte)(isCut ? DragDropEffects.Move : (DragDropEffects.Copy | DragDropEffects.Link)), 0, 0, 0 };
+            dropEffectStream.Write(dropEffectBytes, 0, dropEffectBytes.Length);
+            dropEffectStream.Position = 0;
+            dataObject.SetData("Preferred DropEffect", dropEffectStream);
 
             Clipboard.SetDataObject(dataObject);
         }
@@ -199,7 +199,7 @@ namespace ScanNTagApplication
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e) { PerformCopyToClipboard(false); }
 
-        private void pasteToolStripMenuItem1_Click(object sender, EventArgs e) { PerformCopyToClipboard(true); }
+        private void mnuCutToolStripMenuItem_Click(object sender, EventArgs e) { PerformCopyToClipboard(true); }
 
         #endregion
 

@@ -2137,7 +2137,7 @@ namespace ScanNTagApplication
             // 
             resources.ApplyResources(this.mnuCutToolStripMenuItem, "mnuCutToolStripMenuItem");
             this.mnuCutToolStripMenuItem.Name = "mnuCutToolStripMenuItem";
-            this.mnuCutToolStripMenuItem.Click += new System.EventHandler(this.pasteToolStripMenuItem1_Click);
+            this.mnuCutToolStripMenuItem.Click += new System.EventHandler(this.mnuCutToolStripMenuItem_Click);
             // 
             // mnuPasteToolStripMenuItem
             // 

@@ -35,7 +35,7 @@ namespace ScanNTagApplication
         private Constants.ScanTabState scanTabState;
 
         private Graphics g;
-        private int lastPackageSplitDistance;
+        private int lastFilesPanelHeight;
         private FormWindowState _lastNonMinimizedState;
 
         private MenuStrip mnuMain;

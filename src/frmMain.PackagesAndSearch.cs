@@ -210,23 +210,23 @@ namespace ScanNTagApplication {
                     Utilities.ShowRtlMessageBox(text);
                     return;
                 }
-                FileMetaData tag = (FileMetaData)this.lstvFiles.SelectedItems[0].Tag;
-                PackageMetaData metaData = OperationsMgrSingleton.Instance.Packages.PackagesList[tag.packageIndex];
-                List<PageMetaData> list = new List<PageMetaData>();
-                list.AddRange(tag.Pages);
-                string sourceFile = metaData.GetPath() + "\\" + metaData.GetExtendedFileName(tag);
+                FileMetaData scannedFile = (FileMetaData)this.lstvFiles.SelectedItems[0].Tag;
+                PackageMetaData package = OperationsMgrSingleton.Instance.Packages.PackagesList[scannedFile.packageIndex];
+                List<PageMetaData> scannedPages = new List<PageMetaData>();
+                scannedPages.AddRange(scannedFile.Pages);
+                string sourceFile = package.GetPath() + "\\" + package.GetExtendedFileName(scannedFile);
                 string tempFile = Constants.GetApplicationTempFolder(true) + "\\" + fileName;
                 // Any leftover file of the same name in the temp folder is removed first, because
                 // File.Copy without overwrite throws when the target exists.
                 Utilities.DeleteIfExists(tempFile, false);
                 File.Copy(sourceFile, tempFile);
-                NewFilePath item = new NewFilePath();
-                item.filePath = tempFile;
-                item.deleteOriginal = true;
-                this.transaction.NewFilePaths.Add(item);
+                NewFilePath newFilePath = new NewFilePath();
+                newFilePath.filePath = tempFile;
+                newFilePath.deleteOriginal = true;
+                this.transaction.NewFilePaths.Add(newFilePath);
                 // The scanned file is added as a new file and its old record is deleted in the
                 // same transaction, so the scan moves into a named attachment.
-                this.transaction.DeletedFiles.Add(tag);
+                this.transaction.DeletedFiles.Add(scannedFile);
                 this.CommitTransaction();
                 this.LoadFilesToListView(OperationsMgrSingleton.Instance.General.currentPackage.files);
                 // Item 0 is skipped; it is the fixed scanned entry, which is empty after the move.
@@ -234,7 +234,7 @@ namespace ScanNTagApplication {
                 {
                     if ((((FileMetaData)this.lstvFiles.Items[i].Tag).name) == fileName)
                     {
-                        ((FileMetaData)this.lstvFiles.Items[i].Tag).Pages.AddRange(list);
+                        ((FileMetaData)this.lstvFiles.Items[i].Tag).Pages.AddRange(scannedPages);
                         this.lstvFiles.Items[i].Selected = true;
                         return;
                     }
@@ -514,8 +514,8 @@ namespace ScanNTagApplication {
 					files += fmd.name;
 				}
 
-				string modDateStr = tagsStr(orderedPackage.tags, true);
-				string[] str = new string[] {orderedPackage.name, orderedPackage.date.ToShortDateString(), files, modDateStr} ;
+				string tagsText = tagsStr(orderedPackage.tags, true);
+				string[] str = new string[] {orderedPackage.name, orderedPackage.date.ToShortDateString(), files, tagsText} ;
 				ListViewItem item = new ListViewItem(str);
 				item.Tag = orderedPackage;
 				lstvResults.Items.Add(item);

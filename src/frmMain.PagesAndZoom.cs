@@ -368,7 +368,7 @@ namespace ScanNTagApplication
 		void HideFilesPanel()
 		{
 			splPackage.IsSplitterFixed = true;
-			lastPackageSplitDistance = splPackage.Height - splPackage.SplitterDistance;
+			lastFilesPanelHeight = splPackage.Height - splPackage.SplitterDistance;
 			// The minimum size must drop to 0 first. With 81 still set, the splitter could not be
 			// moved to the full height.
 			splPackage.Panel2MinSize = 0;
@@ -380,7 +380,7 @@ namespace ScanNTagApplication
 		{
 			splPackage.IsSplitterFixed = false;
 			// The splitter is positioned before the 81-pixel minimum is restored.
-			splPackage.SplitterDistance = splPackage.Height - lastPackageSplitDistance;
+			splPackage.SplitterDistance = splPackage.Height - lastFilesPanelHeight;
 			splPackage.Panel2MinSize = 81;
 			butFileListVisibility.ImageIndex = 0;
 		}
@@ -396,8 +396,8 @@ namespace ScanNTagApplication
 
 		private void InitFilePanel()
 		{
-			lastPackageSplitDistance = OperationsMgrSingleton.Instance.Configuration.GUI.ScanFrame.FilesListView.Height;
-			splPackage.SplitterDistance = splPackage.Height - lastPackageSplitDistance;
+			lastFilesPanelHeight = OperationsMgrSingleton.Instance.Configuration.GUI.ScanFrame.FilesListView.Height;
+			splPackage.SplitterDistance = splPackage.Height - lastFilesPanelHeight;
 			splPackage.SplitterMoved += new SplitterEventHandler(splPackage_SplitterMoved);
 
 			if (OperationsMgrSingleton.Instance.Configuration.GUI.ScanFrame.FilesListView.Visible)

@@ -165,24 +165,24 @@ public partial class frmMain : Form
 
         StartupLoggerSignleton.Instance.WriteLine("<frmMain_Load> Phase 1");
         // Restore tag sections sizes
-        foreach (ToolStrip theLastStrip in tagSectionStrips)
+        foreach (ToolStrip strip in tagSectionStrips)
         {
             // The last section strip is skipped: it has no splitter of its own to restore, so it
             // takes whatever space is left.
-            if (theLastStrip == tagSectionStrips[tagSectionStrips.Count - 1])
+            if (strip == tagSectionStrips[tagSectionStrips.Count - 1])
                 continue;
             // Setting SplitterDistance can throw InvalidOperationException when the saved height
             // does not fit the current layout; the saved size is then ignored and the handler is
             // still attached.
             try
             {
-                (theLastStrip.Parent.Parent as SplitContainer).SplitterDistance = (theLastStrip.Tag as TagSectionMetaData).Height;
+                (strip.Parent.Parent as SplitContainer).SplitterDistance = (strip.Tag as TagSectionMetaData).Height;
             }
             catch (InvalidOperationException)
             {
                 //do nothing!! i put this just so i could put a breakpoint there
             }
-            (theLastStrip.Parent.Parent as SplitContainer).SplitterMoved += new SplitterEventHandler(splSection_SplitterMoved);
+            (strip.Parent.Parent as SplitContainer).SplitterMoved += new SplitterEventHandler(splSection_SplitterMoved);
         }
 
         InitFilePanel();
@@ -252,27 +252,27 @@ public partial class frmMain : Form
     }
     public DialogResult CustomMessageBox(string MBText, MessageBoxButtons buttons, MessageBoxIcon icon)
     {
-        string captionOfErrorMessageBox;
+        string caption;
         // The caption stays empty for icons other than Exclamation and Hand.
         MessageBoxOptions msgBoxOptions = Utilities.AddMessageBoxRtlOptions(0);
-        captionOfErrorMessageBox = string.Empty;
-        if (icon == MessageBoxIcon.Exclamation) captionOfErrorMessageBox = GRN("MBWarning");
-        if (icon == MessageBoxIcon.Hand) captionOfErrorMessageBox = GRN("MBError");
+        caption = string.Empty;
+        if (icon == MessageBoxIcon.Exclamation) caption = GRN("MBWarning");
+        if (icon == MessageBoxIcon.Hand) caption = GRN("MBError");
         switch (buttons)
         {
             // For two-button boxes the second button (Cancel or No) is the default, so pressing
             // Enter does not confirm; for YesNoCancel the default is Cancel.
             case MessageBoxButtons.OKCancel:
             case MessageBoxButtons.YesNo:
-                return MessageBox.Show(this, MBText, captionOfErrorMessageBox, buttons, icon, MessageBoxDefaultButton.Button2,
+                return MessageBox.Show(this, MBText, caption, buttons, icon, MessageBoxDefaultButton.Button2,
                         msgBoxOptions); ;
             case MessageBoxButtons.YesNoCancel:
-                return MessageBox.Show(this, MBText, captionOfErrorMessageBox, buttons, icon, MessageBoxDefaultButton.Button3,
+                return MessageBox.Show(this, MBText, caption, buttons, icon, MessageBoxDefaultButton.Button3,
                         msgBoxOptions);
             // Any other button set, such as AbortRetryIgnore, is shown as a plain OK box.
             case MessageBoxButtons.OK:
             default:
-                return MessageBox.Show(this, MBText, captionOfErrorMessageBox, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1,
+                return MessageBox.Show(this, MBText, caption, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1,
                         msgBoxOptions);
         } // switch (buttons)
     }
@@ -580,13 +580,13 @@ public partial class frmMain : Form
     {
         // Crop is enabled only for a visible selection with non-zero width and height while just a
         // TIFF file is selected.
-        bool fly = workspaceViewer1.Selection.Visible &&
+        bool canCrop = workspaceViewer1.Selection.Visible &&
             workspaceViewer1.Selection.Bounds.Width > 0 &&
             workspaceViewer1.Selection.Bounds.Height > 0 &&
             OnlyTiffFileIsSelectedInListView();
-        butFlyingCrop.Enabled = fly;
-        mnuCropToolStripMenuItem.Enabled = fly;
-        cropToolStripMenuItem.Enabled = fly;
+        butFlyingCrop.Enabled = canCrop;
+        mnuCropToolStripMenuItem.Enabled = canCrop;
+        cropToolStripMenuItem.Enabled = canCrop;
     }
     private void showTagsToolStripMenuItem_Click(object sender, EventArgs e)
     {
@@ -670,8 +670,8 @@ public partial class frmMain : Form
 
         foreach (TagSectionMetaData sectionRow in OperationsMgrSingleton.Instance.Configuration.GUI.TagsFrame.TagSections)
         {
-            foreach (TagButtonMetaData tttagob in sectionRow.TagButtons)
-                (tttagob.GuiButton as ToolStripButton).Checked = queryTags.Contains(tttagob.tagIndex);
+            foreach (TagButtonMetaData tagButton in sectionRow.TagButtons)
+                (tagButton.GuiButton as ToolStripButton).Checked = queryTags.Contains(tagButton.tagIndex);
         }
         untaggedButton.Enabled = true;
 
@@ -816,8 +816,8 @@ public partial class frmMain : Form
             {
                 // Outlook attachments arrive as FileGroupDescriptor data; they are written out to
                 // files, imported, then deleted, and any failure shows a single error box.
-                OutlookAttachmentDropCatcher oF = new OutlookAttachmentDropCatcher(e);
-                string[] filepaths = oF.GetFiles();
+                OutlookAttachmentDropCatcher dropCatcher = new OutlookAttachmentDropCatcher(e);
+                string[] filepaths = dropCatcher.GetFiles();
                 ImportFilesArray(filepaths, false);
                 foreach (string path in filepaths)
                     Utilities.DeleteIfExists(path, false);

@@ -616,9 +616,9 @@ namespace ScanNTagApplication
 
                 String splitDone = String.Format(GRN("SplitToPackagesSuccessEnd"), displayedImageInfo.pagesCount);
 
-                DialogResult preWarning = this.CustomMessageBox(splitDone, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult showUntagged = this.CustomMessageBox(splitDone, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 //------------------------------
-                if (preWarning == DialogResult.Yes)
+                if (showUntagged == DialogResult.Yes)
                 {
                     tabMain.SelectedIndex = Constants.SearchTabIdx;
                     // If the query already reads "Not Tagged", setting it again would not change
@@ -657,13 +657,13 @@ namespace ScanNTagApplication
             {
                 if (!Utilities.IsTiffFile(si.SourceFileName))
                     return;
-                String temp_file_path = si.SourceFileName;
+                String tiffPath = si.SourceFileName;
                 // A TIFF is handed out as a PDF converted into the temp folder. If that PDF
                 // already exists it is reused. The name, time and size are then reread so they
                 // describe the PDF.
                 String pdf_file_path = Constants.GetApplicationTempFolder(true) + "\\" + Path.GetFileNameWithoutExtension(si.FileName) + ".pdf";
                 if (!File.Exists(pdf_file_path))
-                    Utilities.ConvertTiffToPdf(temp_file_path, pdf_file_path);
+                    Utilities.ConvertTiffToPdf(tiffPath, pdf_file_path);
                 si.SourceFileName = pdf_file_path;
                 // update information that changed after processing (after we saved it)
                 si.FileName = Path.GetFileName(si.SourceFileName);

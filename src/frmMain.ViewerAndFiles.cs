@@ -1046,7 +1046,7 @@ namespace ScanNTagApplication
             // the extra entry (scanned without header)
             bool selectedScannedWasForDeletion = false;
 
-            List<ListViewItem> nonex = new List<ListViewItem>();
+            List<ListViewItem> itemsToRemove = new List<ListViewItem>();
 
             // prepare transaction for deletion : put all files to be deleted in transaction
             foreach (ListViewItem LVItem in lstvFiles.SelectedItems)
@@ -1060,7 +1060,7 @@ namespace ScanNTagApplication
                 // Files other than row 0 are queued for removal from the list. Row 0 holds at most
                 // one file, the scanned pages.
                 if (LVItem != lstvFiles.Items[0]) //could be 1 or more
-                    nonex.Add(LVItem);
+                    itemsToRemove.Add(LVItem);
                 else
                     selectedScannedWasForDeletion = true; //only one                    
             }
@@ -1070,7 +1070,7 @@ namespace ScanNTagApplication
             if (transaction.DeletedFiles.Count > 0)
                 this.CommitTransaction(); // do transaction
 
-            foreach (ListViewItem LVItem in nonex)
+            foreach (ListViewItem LVItem in itemsToRemove)
             {
                 FileMetaData fmd = LVItem.Tag as FileMetaData;
 
@@ -1177,10 +1177,10 @@ namespace ScanNTagApplication
             {
                 // The extension key names a file type class, and that class's default value is its
                 // description. A missing key throws and falls to the generic text.
-                string fileName;
+                string fileTypeClass;
                 using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(Path.GetExtension(extention)))
-                    fileName = key.GetValue("").ToString();
-                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileName))
+                    fileTypeClass = key.GetValue("").ToString();
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileTypeClass))
                     return key.GetValue("").ToString();
             }
             catch

@@ -77,10 +77,10 @@ namespace ScanNTagApplication
             {
                 if (TagNameExists(frmInputBox.GetText()))
                 {
-                    int ptrConflictingTagIdx = OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL[frmInputBox.GetText()];
+                    int conflictingTagIdx = OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL[frmInputBox.GetText()];
                     // A match with the tag's own index is allowed through, so a tag can be renamed
                     // to its own name with different letter case.
-                    if (ptrConflictingTagIdx != tagIdx)
+                    if (conflictingTagIdx != tagIdx)
                     {
                         string msg = string.Format(GRN("CantRenameToExistingTag"), frmInputBox.GetText());
                         CustomMessageBox(msg, MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -545,11 +545,11 @@ namespace ScanNTagApplication
         #region Autocompletion
 
 
-        public void actxtTags_CompletionEventHandler(object sender, string p, List<string> completions)
+        public void actxtTags_CompletionEventHandler(object sender, string prefix, List<string> completions)
         {
             completions.Clear();
             List<SNTKeyValuePair<string, int>> dslResults = new List<SNTKeyValuePair<string, int>>();
-            OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL.GetCompletions(p, actxtTags.MaxCompletions + 1, dslResults);
+            OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL.GetCompletions(prefix, actxtTags.MaxCompletions + 1, dslResults);
 
             foreach (SNTKeyValuePair<string, int> item in dslResults)
                 if (item.activeRecord && (item.Key.ToLower() != "Not Tagged".ToLower()))
@@ -558,18 +558,18 @@ namespace ScanNTagApplication
 
 
 
-        private void actxtQuery_CompletionEventHandler(object sender, string p, List<string> completions)
+        private void actxtQuery_CompletionEventHandler(object sender, string prefix, List<string> completions)
         {
             List<SNTKeyValuePair<string, int>> dslResults = new List<SNTKeyValuePair<string, int>>();
             // Completions merge file names, package names and tag names. Case-insensitive
             // duplicates are removed before sorting.
-            OperationsMgrSingleton.Instance.Packages.FileNameToFileIndexDSL.GetCompletions(p, (sender as ACTextBox).MaxCompletions + 1, dslResults);
+            OperationsMgrSingleton.Instance.Packages.FileNameToFileIndexDSL.GetCompletions(prefix, (sender as ACTextBox).MaxCompletions + 1, dslResults);
             AddCompletionsToList(completions, dslResults);
             dslResults.Clear();
-            OperationsMgrSingleton.Instance.Packages.PackageNameToPackageIndexDSL.GetCompletions(p, (sender as ACTextBox).MaxCompletions + 1, dslResults);
+            OperationsMgrSingleton.Instance.Packages.PackageNameToPackageIndexDSL.GetCompletions(prefix, (sender as ACTextBox).MaxCompletions + 1, dslResults);
             AddCompletionsToList(completions, dslResults);
             dslResults.Clear();
-            OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL.GetCompletions(p, (sender as ACTextBox).MaxCompletions + 1, dslResults);
+            OperationsMgrSingleton.Instance.Tags.TagNameToTagIndexDL.GetCompletions(prefix, (sender as ACTextBox).MaxCompletions + 1, dslResults);
             AddCompletionsToList(completions, dslResults);
 
             RemoveDuplicates(completions);
@@ -734,10 +734,10 @@ namespace ScanNTagApplication
         {
             // Import depends on the scanned item being the only selection, while scanning is
             // always allowed.
-            bool atLeastOneFiles = OnlyScannedIsSelectedInListView();
+            bool onlyScannedSelected = OnlyScannedIsSelectedInListView();
 
             butScan.Enabled = true;
-            butImportFiles.Enabled = atLeastOneFiles;
+            butImportFiles.Enabled = onlyScannedSelected;
 
             SetZoomInEnability(false);
             SetZoomOutEnability(false);
@@ -764,46 +764,46 @@ namespace ScanNTagApplication
             SetZoomComboEnability(false);
         }
 
-        private void SetReorderPagesEnability(bool p)
+        private void SetReorderPagesEnability(bool enabled)
         {
-            butReorderPages.Enabled = p;
-            reorderPagesToolStripMenuItem.Enabled = p;
+            butReorderPages.Enabled = enabled;
+            reorderPagesToolStripMenuItem.Enabled = enabled;
         }
 
-        private void SetSelectAreaEnability(bool p)
+        private void SetSelectAreaEnability(bool enabled)
         {
-            butSelectArea.Enabled = p;
-            selectAreaToolStripMenuItem.Enabled = p;
-            mnuSelectAreaToolStripMenuItem.Enabled = p;
+            butSelectArea.Enabled = enabled;
+            selectAreaToolStripMenuItem.Enabled = enabled;
+            mnuSelectAreaToolStripMenuItem.Enabled = enabled;
         }
 
-        private void SetCopyCutPasteEnability(bool p1, bool p2, bool p3)
+        private void SetCopyCutPasteEnability(bool copyEnabled, bool cutEnabled, bool pasteEnabled)
         {
-            mnuCopyToolStripMenuItem.Enabled = p1;
-            copyToolStripMenuItem.Enabled = p1;
-            cmnuFileCopy.Enabled = p1;
+            mnuCopyToolStripMenuItem.Enabled = copyEnabled;
+            copyToolStripMenuItem.Enabled = copyEnabled;
+            cmnuFileCopy.Enabled = copyEnabled;
 
-            mnuCutToolStripMenuItem.Enabled = p2;
-            cutToolStripMenuItem.Enabled = p2;
-            cmnuFileCut.Enabled = p2;
+            mnuCutToolStripMenuItem.Enabled = cutEnabled;
+            cutToolStripMenuItem.Enabled = cutEnabled;
+            cmnuFileCut.Enabled = cutEnabled;
 
-            mnuPasteToolStripMenuItem.Enabled = p3;
-            pasteToolStripMenuItem.Enabled = p3;
-            cmnuFilePaste.Enabled = p3;
+            mnuPasteToolStripMenuItem.Enabled = pasteEnabled;
+            pasteToolStripMenuItem.Enabled = pasteEnabled;
+            cmnuFilePaste.Enabled = pasteEnabled;
 
-            cmnuFileClipboard.Enabled = p1 || p2 || p3;
+            cmnuFileClipboard.Enabled = copyEnabled || cutEnabled || pasteEnabled;
         }
 
-        private void SetPrintEnability(bool p)
+        private void SetPrintEnability(bool enabled)
         {
-            butPrintFile.Enabled = p;
-            printToolStripMenuItem.Enabled = p;
+            butPrintFile.Enabled = enabled;
+            printToolStripMenuItem.Enabled = enabled;
         }
 
-        private void SetFlipEnability(bool p)
+        private void SetFlipEnability(bool enabled)
         {
-            butFlipPage.Enabled = p;
-            flipToolStripMenuItem.Enabled = p;
+            butFlipPage.Enabled = enabled;
+            flipToolStripMenuItem.Enabled = enabled;
         }
 
         private void SetZoomComboEnability(bool Enabled)
